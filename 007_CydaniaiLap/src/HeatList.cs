@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Cydania.iLap {
+	/// <summary>
+	/// Summary description for HeatList.
+	/// </summary>
+	public class HeatList : System.Collections.Generic.List<Heat>
+    {
+
+	}
+}
