@@ -77,9 +77,9 @@ namespace Cydania.WindowsMobile
 			// make sure any old power requirement is released.
 			ReleasePowerRequirement();
 
-			// SystemOn is always requested. AllowPreset is added only when forceOnInSuspendedMode
+			// POWER_NAME is always requested. POWER_FORCE is added only when forceOnInSuspendedMode
 			// is true.
-			requirementHandle = Cydania.WindowsMobile.PIA.PowerManagement.SetPowerRequirement(name, powerState, Cydania.WindowsMobile.PIA.PowerManagement.PowerRequirementFlags.SystemOn | (forceOnInSuspendedMode ? Cydania.WindowsMobile.PIA.PowerManagement.PowerRequirementFlags.AllowPreset : 0), null, 0);
+			requirementHandle = Cydania.WindowsMobile.PIA.PowerManagement.SetPowerRequirement(name, powerState, Cydania.WindowsMobile.PIA.PowerManagement.PowerRequirementFlags.POWER_NAME | (forceOnInSuspendedMode ? Cydania.WindowsMobile.PIA.PowerManagement.PowerRequirementFlags.POWER_FORCE : 0), null, 0);
 
 			// A zero handle means the request failed, and zero is also the "nothing held" marker
 			// that ReleasePowerRequirement checks.

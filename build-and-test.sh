@@ -1,0 +1,18 @@
+#!/bin/bash
+# Builds every part and runs the tests under Mono and Xvfb; ends with 'N passed, N failed'.
+set -e
+cd "$(dirname "$0")"
+dotnet build iLap.slnx -nologo -v q
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+rm -f tests/bin/results.xml
+set +e
+MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Debug/net48/iLap.Tests.dll -noappdomain -xml tests/bin/results.xml
+code=$?
+set -e
+[ -f tests/bin/results.xml ] || { echo "0 passed, 1 failed"; exit 1; }
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse("tests/bin/results.xml").getroot().find("assembly")
+print("%s passed, %s failed, %s skipped" % (a.get("passed"), int(a.get("failed")) + int(a.get("errors")), a.get("skipped")))
+PY
+exit $code
