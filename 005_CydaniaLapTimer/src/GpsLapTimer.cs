@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Cydania.Gps;
 using Cydania.Geometry;
 using Cydania.Cartography;
-using WM = Cydania.Cartography.WM;
 
 namespace Cydania.LapTimer
 {
@@ -136,9 +135,8 @@ namespace Cydania.LapTimer
 
         private void gps_StatusChanged(object sender, EventArgs e)
         {
-            // Both Locked and Connected raise the event, while GpsConnected reports true only for
-            // Locked.
-            if (gps.Status == GpsStatus.Locked || gps.Status == GpsStatus.Connected)
+            // Only reaching Connected raises the event, and GpsConnected reports true only then.
+            if (gps.Status == GpsStatus.Connected)
                 OnGpsConnectedChanged();
         }
 
@@ -298,7 +296,7 @@ namespace Cydania.LapTimer
                 // overloads ==.
                 if ((object)gps == null)
                     return false;
-                return (gps.Status == GpsStatus.Locked); }
+                return (gps.Status == GpsStatus.Connected); }
         }
 
         public event EventHandler GpsConnectedChanged;
