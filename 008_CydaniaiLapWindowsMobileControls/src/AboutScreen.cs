@@ -3,11 +3,8 @@ using Cydania.iLap;
 using Cydania.iLap.WindowsMobile.Controls;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Cydania.Gps.Interfaces.Data;     
 using Gps=Cydania.Gps;                 
-using Cydania.Gps.Interfaces;          
 using Cydania.UnitConverter;
-using Cydania.Gps.LapTimer;
 using Cydania.GUI.WindowsMobile;
 
 namespace Cydania.iLap.WindowsMobile.Controls
@@ -98,7 +95,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
         if (Site!=null)
         {
           titleBar=Site.GetService(typeof(Cydania.iLap.WindowsMobile.Controls.ITitleBar)) as Cydania.iLap.WindowsMobile.Controls.ITitleBar;
-          settings=Site.GetService(typeof(Cydania.iLap.WindowsMobile.Controls.ISettings)) as Cydania.iLap.WindowsMobile.Controls.ISettings;
+          settings=Site.GetService(typeof(Cydania.iLap.ISettings)) as Cydania.iLap.ISettings;
           if (settings!=null)
           {
             txtEula.Text=settings.EndUserLicenseAgreement;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Cydania.Gps;
 using Cydania.UnitConverter;
 using Cydania.GUI.WindowsMobile;
-using Cydania.Gps.LapTimer;
 
 namespace Cydania.iLap.WindowsMobile.Controls
 {
@@ -49,7 +48,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
                 return;
             }
             List<IMeasurementUnit> mLengthUnits =
-                new List<IMeasurementUnit>(this.conversionSystem.GetUnitsOfType(UnitTypes.SPEED));
+                new List<IMeasurementUnit>(this.conversionSystem.GetUnitsOfType(UnitTypes.Speed));
             // Lists speed units in order of their conversion factor.
             mLengthUnits.Sort(new MeasurementUnitConversionFactorComparer());
             foreach (IMeasurementUnit u in mLengthUnits)

@@ -52,8 +52,8 @@ namespace Cydania.iLap.WindowsMobile.Controls
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HorizontalLapTimeScreen));
-            this.lapTimerDisplay = new Cydania.iLap.WindowsMobile.LandscapeLapTimerDisplay();
-            this.titleBar1 = new Cydania.iLap.WindowsMobile.TitleBar();
+            this.lapTimerDisplay = new Cydania.iLap.WindowsMobile.Controls.LandscapeLapTimerDisplay();
+            this.titleBar1 = new Cydania.iLap.WindowsMobile.Controls.TitleBar();
             this.SuspendLayout();
             // 
             // lapTimerDisplay

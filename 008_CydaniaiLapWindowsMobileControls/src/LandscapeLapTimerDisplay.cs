@@ -2,13 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Cydania.Gps.LapTimer;
 using Cydania.GUI.WindowsMobile;
-using Cydania.Gps.LapTimer.EventArgs;
 using Cydania.Gps;
 using System.Threading;
 using Cydania.iLap.WindowsMobile.Controls;
-using Cydania.Gps.LapTimer.Controls;
 
 namespace Cydania.iLap.WindowsMobile.Controls
 {

@@ -40,7 +40,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
         this.lblPadding = new System.Windows.Forms.Label();
         this.lblVersion = new System.Windows.Forms.Label();
         this.flowLayout = new Cydania.GUI.WindowsMobile.FlowLayout(this.components);
-        this.titleBar1 = new Cydania.iLap.WindowsMobile.Controls.Light.TitleBar();
+        this.titleBar1 = new Cydania.iLap.WindowsMobile.Controls.TitleBar();
         this.panelButtons.SuspendLayout();
         this.SuspendLayout();
         // 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Cydania.GUI.AbstractControls;
 using Cydania.GUI.WindowsMobile;
 
 namespace Cydania.iLap.WindowsMobile.Controls

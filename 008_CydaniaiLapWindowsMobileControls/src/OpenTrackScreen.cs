@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Cydania.GUI.Drawing;
 using Cydania.Gps;
 using Cydania.GUI.WindowsMobile;
 using Cydania.GUI;

@@ -40,7 +40,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
             this.btnGeneralSettings = new Cydania.GUI.WindowsMobile.ImageButton();
             this.btnTrackLogSettings = new Cydania.GUI.WindowsMobile.ImageButton();
             this.flowLayout1 = new Cydania.GUI.WindowsMobile.FlowLayout(this.components);
-            this.titleBar1 = new Cydania.iLap.WindowsMobile.TitleBar();
+            this.titleBar1 = new Cydania.iLap.WindowsMobile.Controls.TitleBar();
             this.pnlButtons.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -177,11 +177,11 @@ namespace Cydania.iLap.WindowsMobile.Controls {
 		}
 
 		/// <summary>
-		/// Receiving with a valid position shows connected, receiving without one shows no fix, and
+		/// Connected with a valid position shows connected, connected without one shows no fix, and
 		/// any other status shows disconnected.
 		/// </summary>
 		private void gps_StatusChanged(object sender, EventArgs e) {
-			if(gps.Status == GpsStatus.Receiving)
+			if(gps.Status == GpsStatus.Connected)
 				this.buttonGpsStatus.ButtonUpImage = gps.HasValidPosition ? gpsConnectedImage : gpsNoFixImage;
 			else
 				this.buttonGpsStatus.ButtonUpImage = gpsNotConnectedImage;

@@ -40,8 +40,8 @@ namespace Cydania.iLap.WindowsMobile.Controls.Light
             this.lblSessionName = new Cydania.GUI.WindowsMobile.ShadowedLabel();
             this.panelButtons = new System.Windows.Forms.Panel();
             this.flowLayout = new Cydania.GUI.WindowsMobile.FlowLayout(this.components);
-            this.displayPanel1 = new Cydania.iLap.WindowsMobile.Controls.Light.DisplayPanel();
-            this.titleBar1 = new Cydania.iLap.WindowsMobile.Controls.Light.TitleBar();
+            this.displayPanel1 = new Cydania.iLap.WindowsMobile.Controls.DisplayPanel();
+            this.titleBar1 = new Cydania.iLap.WindowsMobile.Controls.TitleBar();
             this.panelButtons.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Cydania.GUI.WindowsMobile;
 using Cydania.LapTimer;
-using Cydania.iLap.Session.Storage;
 
 namespace Cydania.iLap.WindowsMobile.Controls.Light
 {
