@@ -4,9 +4,11 @@ set -e
 cd "$(dirname "$0")"
 dotnet build iLap.slnx -nologo -v q
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+gcc -shared -fPIC -o tests/bin/Debug/net48/libCoredll.so stubs/coredll/coredll.c
 rm -f tests/bin/results.xml
 set +e
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Debug/net48/iLap.Tests.dll -noappdomain -xml tests/bin/results.xml
+# A home of its own keeps the program's settings (Mono's registry) and files apart from the user's.
+HOME=$(mktemp -d) MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Debug/net48/iLap.Tests.dll -noappdomain -parallel none -xml tests/bin/results.xml
 code=$?
 set -e
 [ -f tests/bin/results.xml ] || { echo "0 passed, 1 failed"; exit 1; }

@@ -102,7 +102,7 @@ namespace iLap.WindowsMobile
       serialPortConfig1.StopBits = System.IO.Ports.StopBits.One;
       this.gpsReceiver.PortConfiguration = serialPortConfig1;
       this.gpsReceiver.SimulationRate = 300;
-      this.gpsReceiver.Status = Cydania.Gps.GpsStatus.Off;
+      this.gpsReceiver.Status = Cydania.Gps.GpsStatus.Disconnected;
       this.gpsReceiver.PortConfigurationChanged += new System.EventHandler( this.gpsReceiver_PortConfigurationChanged );
       // 
       // timerCloseApp

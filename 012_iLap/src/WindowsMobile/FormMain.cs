@@ -62,7 +62,10 @@ namespace iLap.WindowsMobile
       metricalBaseUnitConversionSystem = new MetricalBaseUnitConversionSystem ();
 
       trackLogger = new NMEAFileLogger (gpsReceiver);
-      trackLogger.LoggingLowerSpeedThreshold = settings.LoggingLowerSpeedThreshold;
+      // The setting is stored in m/s; the logger compares it with GPS speed in knots.
+      trackLogger.LoggingLowerSpeedThreshold = (double)metricalBaseUnitConversionSystem.GetUnitConversion (
+        metricalBaseUnitConversionSystem.GetUnit ("m/s"),
+        metricalBaseUnitConversionSystem.GetUnit ("kts")).Convert ((decimal)settings.LoggingLowerSpeedThreshold);
       trackLogger.MaxTrackLogFileSize = settings.MaxTrackLogFileSize;
       trackLogger.TrackLoggingEnabled = settings.TrackLoggingEnabled;
       trackLogger.LogNmeaRMC = settings.LogNmeaRMC;
@@ -117,7 +120,7 @@ namespace iLap.WindowsMobile
         "Filter=ALL," +
         "File=%TIME% - iLap.log");
 
-      Debug.Listeners.Add (traceListener);
+      System.Diagnostics.Debug.Listeners.Add (traceListener);
     }
 
     /// <summary>
@@ -849,6 +852,11 @@ namespace iLap.WindowsMobile
     public void Remove (IComponent component)
     {
       components.Remove (component);
+    }
+
+    public ComponentCollection Components
+    {
+      get { return components.Components; }
     }
 
     #endregion
