@@ -223,7 +223,6 @@ namespace iLap.Tests
                 Assert.Equal(recording, SerialPortConfig.CreateFrom(new iLap.WindowsMobile.Settings().SerialPortConfigKey).PortName);
                 app.Click("btnGeneralSettings");
                 Assert.IsType<GeneralSettingsScreen>(app.Active);
-                app.Key(Keys.Escape);
                 app.Click("buttonExit");
                 app.Click("btnTrackLogSettings");
                 Assert.IsType<TrackLogSettingsScreen>(app.Active);
