@@ -25,8 +25,6 @@ namespace Cydania.Gps
         private volatile bool stopRequested;
 
         private GPSPosition position;
-        private bool hasValidPosition;
-        private bool hasValidHeading;
         private GpsFixType fix = GpsFixType.None;
         private float dilutionOfPrecision;
         private int numberOfLockedSatellites;
@@ -264,11 +262,10 @@ namespace Cydania.Gps
             newPosition.GeoidAltitude = geoidAltitude;
             newPosition.HorizontalDilutionOfPrecision = hdop;
             newPosition.NumberOfSatellites = numberOfLockedSatellites;
+            bool hadValidPosition = HasValidPosition;
             position = newPosition;
-            hasValidHeading = rmc.FixIsValid && !double.IsNaN(rmc.Heading);
-            if (hasValidPosition != rmc.FixIsValid)
+            if (hadValidPosition != HasValidPosition)
             {
-                hasValidPosition = rmc.FixIsValid;
                 OnHasValidPositionChanged();
             }
             OnPositionChanged();
@@ -304,12 +301,12 @@ namespace Cydania.Gps
         #region IGpsReceiver Members
         public bool HasValidPosition
         {
-            get { return hasValidPosition; }
+            get { return position != null && position.FixIsValid; }
         }
 
         public bool HasValidHeading
         {
-            get { return hasValidHeading; }
+            get { return HasValidPosition && !double.IsNaN(position.Heading); }
         }
 
         public GPSPosition Position
