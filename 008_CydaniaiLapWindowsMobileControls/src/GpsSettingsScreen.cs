@@ -143,9 +143,9 @@ namespace Cydania.iLap.WindowsMobile.Controls
             this.titleBar1 = new TitleBar();
             this.displayPanel1 = new DisplayPanel();
             this.pnlContent = new Panel();
-            this.lblGps = NewLabel("GPS", 0, 0, 100);
-            this.lblPort = NewLabel("Port:", 0, 28, 97);
-            this.lblBaudRate = NewLabel("Baud Rate:", 0, 56, 97);
+            this.lblGps = NewLabel("GPS", 0, 0, 100, 17);
+            this.lblPort = NewLabel("Port:", 0, 28, 97, 17);
+            this.lblBaudRate = NewLabel("Baud Rate:", 0, 56, 97, 17);
             this.cmbPort = new ComboBox();
             this.cmbBaudRate = new ComboBox();
             this.pnlContent.SuspendLayout();
@@ -218,7 +218,10 @@ namespace Cydania.iLap.WindowsMobile.Controls
             this.ResumeLayout(false);
         }
 
-        private static ShadowedLabel NewLabel(string text, int x, int y, int width)
+        /// <summary>
+        /// A caption or value in the look of the settings screens; GpsStatusScreen uses it too.
+        /// </summary>
+        internal static ShadowedLabel NewLabel(string text, int x, int y, int width, int height)
         {
             ShadowedLabel label = new ShadowedLabel();
             label.AutoSize = false;
@@ -229,7 +232,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
             label.Location = new Point(x, y);
             label.ShadowColor = Color.FromArgb(50, 50, 50);
             label.ShadowDistance = 2F;
-            label.Size = new Size(width, 17);
+            label.Size = new Size(width, height);
             label.TextAlign = ControlContentAlignment.MiddleLeft;
             return label;
         }

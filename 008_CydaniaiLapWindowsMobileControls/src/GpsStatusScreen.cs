@@ -146,8 +146,8 @@ namespace Cydania.iLap.WindowsMobile.Controls
             ShadowedLabel[] values = new ShadowedLabel[captions.Length];
             for (int i = 0; i < captions.Length; i++)
             {
-                this.Controls.Add(NewLabel(captions[i], 12, 40 + i * 22, 90));
-                values[i] = NewLabel("-", 104, 40 + i * 22, 205);
+                this.Controls.Add(GpsSettingsScreen.NewLabel(captions[i], 12, 40 + i * 22, 90, 20));
+                values[i] = GpsSettingsScreen.NewLabel("-", 104, 40 + i * 22, 205, 20);
                 values[i].Name = "lblValue" + i;
                 this.Controls.Add(values[i]);
             }
@@ -205,21 +205,6 @@ namespace Cydania.iLap.WindowsMobile.Controls
             this.ResumeLayout(false);
         }
 
-        private static ShadowedLabel NewLabel(string text, int x, int y, int width)
-        {
-            ShadowedLabel label = new ShadowedLabel();
-            label.AutoSize = false;
-            label.BackColor = Color.FromArgb(101, 101, 101);
-            label.Font = new Font("Arial", 10F, FontStyle.Bold);
-            label.ForeColor = Color.FromArgb(250, 206, 1);
-            label.LabelText = text;
-            label.Location = new Point(x, y);
-            label.ShadowColor = Color.FromArgb(50, 50, 50);
-            label.ShadowDistance = 2F;
-            label.Size = new Size(width, 20);
-            label.TextAlign = ControlContentAlignment.MiddleLeft;
-            return label;
-        }
         #endregion
     }
 }
