@@ -148,16 +148,6 @@ namespace iLap.Tests
 
     public class LapLoggerTests
     {
-        class Site : ISite
-        {
-            public object LapTimer;
-            public IComponent Component { get { return null; } }
-            public IContainer Container { get { return null; } }
-            public bool DesignMode { get { return false; } }
-            public string Name { get; set; }
-            public object GetService(Type serviceType) { return serviceType == typeof(ILapTimer) ? LapTimer : null; }
-        }
-
         [Fact]
         public void CompletedRunsBecomeLoggedLaps()
         {
@@ -168,7 +158,9 @@ namespace iLap.Tests
             FileInfo log = new FileInfo(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "laps.xml"));
             LapLogger logger = new LapLogger(new Container());
             logger.LogFileInfo = log;
-            logger.Site = new Site { LapTimer = timer };
+            ServiceSite site = new ServiceSite();
+            site.Services[typeof(ILapTimer)] = timer;
+            logger.Site = site;
             logger.BeginLogging();
             timer.StartSession();
             Recording.Replay(gps, Recording.Write(Recording.Sentences(75, Recording.Start)));

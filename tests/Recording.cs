@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Threading;
 using Cydania.Gps;
@@ -72,6 +73,23 @@ namespace iLap.Tests
                 Thread.Sleep(20);
             } while (gps.Status != GpsStatus.Disconnected && DateTime.Now < until);
             Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>
+    /// Sites a component with the services a test hands it, as FormMain does for the program.
+    /// </summary>
+    class ServiceSite : ISite
+    {
+        public readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
+        public IComponent Component { get { return null; } }
+        public IContainer Container { get { return null; } }
+        public bool DesignMode { get { return false; } }
+        public string Name { get; set; }
+        public object GetService(Type serviceType)
+        {
+            object service;
+            return Services.TryGetValue(serviceType, out service) ? service : null;
         }
     }
 }

@@ -38,23 +38,13 @@ namespace iLap.Tests
             Assert.Equal("±", Label(display, "lblSign"));
         }
 
-        class Site : ISite
-        {
-            public IComponent Component { get { return null; } }
-            public IContainer Container { get { return null; } }
-            public bool DesignMode { get { return false; } }
-            public string Name { get; set; }
-            public object GetService(Type serviceType)
-            {
-                return serviceType == typeof(IUnitConversionSystem) ? new MetricalBaseUnitConversionSystem() : null;
-            }
-        }
-
         [Fact]
         public void GeneralSettingsListSpeedUnitsByFactor()
         {
             GeneralSettingsScreen screen = new GeneralSettingsScreen();
-            screen.Site = new Site();
+            ServiceSite site = new ServiceSite();
+            site.Services[typeof(IUnitConversionSystem)] = new MetricalBaseUnitConversionSystem();
+            screen.Site = site;
             ComboBox units = (ComboBox)screen.Controls.Find("cmbSpeedUnit", true)[0];
             Assert.Equal(new[] { "km/h", "mph", "kts", "m/s" },
                 units.Items.Cast<MeasurementUnitComboBoxWrapper>().Select(u => u.Unit.Abbreviation));
