@@ -45,8 +45,8 @@ namespace Cydania.iLap {
             get {
                 List<string> names = new List<string>();
                 if (trackDirectory != null && Directory.Exists(trackDirectory.FullName)) {
-                    foreach (FileInfo file in new DirectoryInfo(trackDirectory.FullName).GetFiles("*" + TrackFileExtension)) {
-                        names.Add(Path.GetFileNameWithoutExtension(file.Name));
+                    foreach (string file in Directory.GetFiles(trackDirectory.FullName, "*" + TrackFileExtension)) {
+                        names.Add(Path.GetFileNameWithoutExtension(file));
                     }
                 }
                 names.Sort();
