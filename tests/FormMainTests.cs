@@ -70,10 +70,22 @@ namespace iLap.Tests
             Pump(() => false, 100);
         }
 
+        /// <summary>
+        /// Delivers the key as Windows Forms does: WM_KEYDOWN and WM_KEYUP through the focused
+        /// control's PreProcessMessage, then to the control itself when that does not take it.
+        /// </summary>
         public void Key(Keys key)
         {
-            OnKeyDown(new KeyEventArgs(key));
-            OnKeyUp(new KeyEventArgs(key));
+            Control focused = this;
+            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                focused = ((ContainerControl)focused).ActiveControl;
+            foreach (int message in new[] { 0x100, 0x101 })
+            {
+                Message m = Message.Create(focused.Handle, message, (IntPtr)(int)key, IntPtr.Zero);
+                if (!focused.PreProcessMessage(ref m))
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { m });
+            }
+            Pump(() => false, 100);
         }
 
         public static bool Pump(Func<bool> until, int milliseconds)
@@ -244,6 +256,44 @@ namespace iLap.Tests
             {
                 Assert.True(App.Pump(() => app.Gps.HasValidPosition, 5000));
                 Assert.EndsWith(".nmea", app.Gps.PortConfiguration.PortName);
+            }
+            finally
+            {
+                app.Stop();
+            }
+        }
+
+        static string Label(Control parent, string name)
+        {
+            return ((ShadowedLabel)parent.Controls.Find(name, true)[0]).LabelText;
+        }
+
+        [Fact]
+        public void ArrowKeysBrowseLapsAndSplits()
+        {
+            App app = Start(DialogResult.OK, null);
+            try
+            {
+                Cydania.LapTimer.ILapTimer timer = (Cydania.LapTimer.ILapTimer)app.GetService(typeof(Cydania.LapTimer.ILapTimer));
+                Cydania.iLap.ILapManager laps = (Cydania.iLap.ILapManager)app.GetService(typeof(Cydania.iLap.ILapManager));
+                laps.ClearLaps();
+                timer.ClearGates();
+                timer.AddGate("Start", Recording.At(0, Recording.Start));
+                timer.AddGate("T1", Recording.At(Math.PI, Recording.Start));
+                app.NavigateTo("HorizontalLapTime");
+                Control screen = (Control)app.Active;
+                app.Replay(Recording.Write(Recording.Sentences(75, Recording.Start)));
+                app.Gps.BeginStartReception();
+                Assert.True(App.Pump(() => laps.NumberOfLaps == 3 && app.Gps.Status == GpsStatus.Disconnected, 10000));
+                Assert.Equal("3/3", Label(screen, "lblNrOfLaps"));
+
+                app.Key(Keys.Up);
+                Assert.Equal("2/3", Label(screen, "lblNrOfLaps"));
+                Assert.StartsWith("00:20.", Label(screen, "lblCurrentLapTime"));
+                Assert.Equal("Finish", Label(screen, "lblGateName"));
+                app.Key(Keys.Left);
+                Assert.Equal("T1", Label(screen, "lblGateName"));
+                Assert.Equal("2/3", Label(screen, "lblNrOfLaps"));
             }
             finally
             {
