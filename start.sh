@@ -1,11 +1,11 @@
 #!/bin/bash
-# Starts the program as a user does: builds it if needed, builds the Coredll stand-in, seeds the
-# device registry, writes today's GPS recording and runs iLap.exe under Mono, on the current
+# Starts the program as a user does: builds it (incrementally), builds the Coredll stand-in, seeds
+# the device registry, writes today's GPS recording and runs iLap.exe under Mono, on the current
 # display or, when there is none, under xvfb-run.
 set -e
 cd "$(dirname "$0")"
 out=012_iLap/bin/Debug/net48
-[ -f $out/iLap.exe ] || dotnet build iLap.slnx -nologo -v q
+dotnet build iLap.slnx -nologo -v q
 gcc -shared -fPIC -o $out/libCoredll.so stubs/coredll/coredll.c
 # The device's suspend timeouts (seconds) that PowerManagement reads.
 csharp -e 'foreach (string name in new[] { "BattSuspendTimeout", "ACSuspendTimeout" }) Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\System\CurrentControlSet\Control\Power\Timeouts", name, name == "ACSuspendTimeout" ? 0 : 180, Microsoft.Win32.RegistryValueKind.DWord);'

@@ -22,7 +22,7 @@ namespace iLap.Tests
     {
         public readonly List<string> Dialogs = new List<string>();
         public DialogResult Answer = DialogResult.OK;
-        private System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer();
+        private System.Windows.Forms.Timer answerer;
 
         static App()
         {
@@ -40,16 +40,26 @@ namespace iLap.Tests
 
         public App()
         {
-            answerer.Interval = 50;
-            answerer.Tick += delegate
+            answerer = Answerer(Dialogs, () => Answer);
+        }
+
+        /// <summary>
+        /// A timer on this thread that notes each message box shown and closes it with the answer.
+        /// </summary>
+        public static System.Windows.Forms.Timer Answerer(List<string> dialogs, Func<DialogResult> answer)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
             {
                 foreach (FrmMsgBox box in Application.OpenForms.OfType<FrmMsgBox>().Where(f => f.Visible).ToList())
                 {
-                    Dialogs.Add(box.Caption + ": " + box.Message);
-                    box.DialogResult = Answer;
+                    dialogs.Add(box.Caption + ": " + box.Message);
+                    box.DialogResult = answer();
                 }
             };
-            answerer.Start();
+            timer.Start();
+            return timer;
         }
 
         public GpsReceiver Gps { get { return (GpsReceiver)GetService(typeof(IGpsReceiver)); } }
@@ -118,14 +128,7 @@ namespace iLap.Tests
             app.Answer = licenceAnswer;
             if (recording != null)
                 app.Replay(recording);
-            try
-            {
-                app.Show();
-            }
-            catch (ObjectDisposedException)
-            {
-                // Cancelling the licence closes the form while it is being shown.
-            }
+            app.Show();
             App.Pump(() => false, 300);
             app.Answer = DialogResult.OK;
             return app;
@@ -135,12 +138,30 @@ namespace iLap.Tests
         public void FirstStartAsksForTheLicence()
         {
             App.ClearSettings();
-            App app = Start(DialogResult.Cancel, null);
-            Assert.True(App.Pump(() => app.IsDisposed || !app.Visible, 2000));
-            Assert.StartsWith("Accept?", app.Dialogs.Single());
-            app.Stop();
+            // Program.Main, on a thread of its own as in a process of its own, returns once the
+            // refused licence has closed the program.
+            List<string> dialogs = new List<string>();
+            Exception thrown = null;
+            Thread program = new Thread(() =>
+            {
+                System.Windows.Forms.Timer answerer = App.Answerer(dialogs, () => DialogResult.Cancel);
+                try
+                {
+                    typeof(FormMain).Assembly.EntryPoint.Invoke(null, null);
+                }
+                catch (TargetInvocationException e)
+                {
+                    thrown = e.InnerException;
+                }
+                answerer.Stop();
+            });
+            program.SetApartmentState(ApartmentState.STA);
+            program.Start();
+            Assert.True(program.Join(10000));
+            Assert.Null(thrown);
+            Assert.StartsWith("Accept?", dialogs.Single());
 
-            app = Start(DialogResult.OK, null);
+            App app = Start(DialogResult.OK, null);
             try
             {
                 Assert.IsType<MainMenuScreen>(app.Active);

@@ -8,7 +8,16 @@ namespace iLap.WindowsMobile
     [STAThread]
     static void Main ()
     {
-      Application.Run (new FormMain ());
+      FormMain form = new FormMain ();
+      try
+      {
+        Application.Run (form);
+      }
+      catch (ObjectDisposedException) when (form.IsDisposed)
+      {
+        // FormMain closes itself in OnLoad when the licence is refused; Mono's Run then goes on
+        // to show the disposed form. The program has ended.
+      }
     }
   }
 }
