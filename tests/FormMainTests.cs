@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Cydania.Diagnostics;
 using Cydania.Gps;
 using Cydania.GUI.WindowsMobile;
 using Cydania.iLap.WindowsMobile.Controls;
@@ -116,6 +117,12 @@ namespace iLap.Tests
             {
                 Close();
                 Dispose();
+            }
+            // Each FormMain adds a debug log listener, as a program start does once.
+            foreach (DailyLogFileTraceListener listener in System.Diagnostics.Trace.Listeners.OfType<DailyLogFileTraceListener>().ToList())
+            {
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+                listener.Close();
             }
         }
     }
@@ -320,6 +327,32 @@ namespace iLap.Tests
             {
                 app.Stop();
             }
+        }
+
+        [Fact]
+        public void DebugLogHoldsTheStartAndTracedErrors()
+        {
+            App.ClearSettings();
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "iLap", "logs",
+                DateTime.Today.ToString("yyyy-MM-dd") + " - iLap.log");
+            Func<string> text = () =>
+            {
+                using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    return reader.ReadToEnd();
+            };
+            App app = Start(DialogResult.OK, null);
+            try
+            {
+                // The default port, COM1, does not exist here.
+                Assert.True(App.Pump(() => text().Contains("GPS reception on COM1 failed."), 5000));
+            }
+            finally
+            {
+                app.Stop();
+            }
+            Assert.Matches(@"\]: INFO - ========== Application Startup ==========", text());
+            Assert.Matches(@"\]: ERROR - GPS reception on COM1 failed\.: System\.", text());
+            Assert.Contains("INFO - ========== Application Shutdown ==========", text());
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Cydania.Cartography;
 using Cydania.Diagnostics;
@@ -22,24 +21,28 @@ namespace iLap.Tests
             public bool Logs(Type type) { return ShouldLog(type); }
         }
 
-        static object Message(TraceCategory category, string text)
-        {
-            return Activator.CreateInstance(typeof(TraceMessage), BindingFlags.NonPublic | BindingFlags.Instance,
-                null, new object[] { category, text }, null);
-        }
-
         [Fact]
         public void WritesFilteredMessagesToTodaysFile()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Listener listener = new Listener("Dir=" + dir + ",File=Test.%TIME%.log,Filter=SEVERE");
-            listener.WriteLine(Message(TraceCategory.ERROR, "an error"));
-            listener.WriteLine(Message(TraceCategory.INFO, "an info"));
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            try
+            {
+                Trace.Error("an error", new InvalidOperationException("the cause"));
+                Trace.Warning("a warning");
+                Trace.Info("an info");
+            }
+            finally
+            {
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+            }
             listener.WriteLine("plain line");
             listener.Flush();
 
             string text = File.ReadAllText(Path.Combine(dir, "Test." + DateTime.Today.ToString("yyyy-MM-dd") + ".log"));
-            Assert.Contains("an error", text);
+            Assert.Matches(@"\[\d\d:\d\d:\d\d\.\d{3}\]: ERROR - an error: System.InvalidOperationException: the cause", text);
+            Assert.Contains("WARNING - a warning", text);
             Assert.DoesNotContain("an info", text);
             Assert.Contains("plain line", text);
         }

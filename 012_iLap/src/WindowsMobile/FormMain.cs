@@ -35,6 +35,8 @@ namespace iLap.WindowsMobile
   {
     public FormMain ()
     {
+      SetUpDebugLogging ();
+
       backlightDevice = new PowerManagedDevice ("BKL1:");
       displayOrientationState = new SystemState(SystemProperty.DisplayRotation, true);
 
@@ -115,12 +117,15 @@ namespace iLap.WindowsMobile
     [Conditional ("DEBUG")]
     private void SetUpDebugLogging ()
     {
+      // Personal is \My Documents on the device.
       DailyLogFileTraceListener traceListener = new DailyLogFileTraceListener (
-        "Dir=\\My Documents\\iLap\\logs," +
+        "Dir=" + Environment.GetFolderPath (Environment.SpecialFolder.Personal) + "\\iLap\\logs," +
         "Filter=ALL," +
         "File=%TIME% - iLap.log");
 
       System.Diagnostics.Debug.Listeners.Add (traceListener);
+      // Each line reaches the file at once, so the log is complete when the program ends.
+      System.Diagnostics.Debug.AutoFlush = true;
     }
 
     /// <summary>
