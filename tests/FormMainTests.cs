@@ -192,7 +192,7 @@ namespace iLap.Tests
 
         static string Dated(DateTime day)
         {
-            return Recording.Write(Recording.Sentences(3, day.Date.AddHours(12)));
+            return Recording.Write(Recording.Sentences(300, day.Date.AddHours(12)));
         }
 
         [Fact]

@@ -22,22 +22,33 @@ namespace iLap.Tests
             lines.Insert(4, "$GPRMC,garbage*00");
             List<GPSPosition> positions = new List<GPSPosition>();
             List<GpsStatus> states = new List<GpsStatus>();
+            string lastFix = null;
+            int validityChanges = 0;
             GpsReceiver gps = new GpsReceiver(new Container());
-            gps.PositionChanged += delegate { positions.Add(gps.Position); };
+            gps.PositionChanged += delegate
+            {
+                positions.Add(gps.Position);
+                if (gps.Position != null)
+                    lastFix = string.Join(" ", gps.HasValidHeading, gps.NumberOfLockedSatellites, gps.Fix, gps.DilutionOfPrecision);
+            };
+            gps.HasValidPositionChanged += delegate { validityChanges++; };
             gps.StatusChanged += delegate { states.Add(gps.Status); };
 
             Recording.Replay(gps, Recording.Write(lines));
 
-            Assert.Equal(5, positions.Count);
-            Assert.Equal(5, positions.Distinct().Count());
-            Assert.True(gps.HasValidPosition);
-            Assert.True(gps.HasValidHeading);
-            Assert.Equal(8, gps.NumberOfLockedSatellites);
-            Assert.Equal(GpsFixType.ThreeDimensional, gps.Fix);
-            Assert.Equal(2.5f, gps.DilutionOfPrecision);
-            Assert.Equal(520.5f, gps.Position.Altitude);
-            Assert.Equal(Recording.Start.AddSeconds(4), gps.Position.TimeStamp);
+            Assert.Equal(6, positions.Count);
+            Assert.Equal(5, positions.Take(5).Distinct().Count());
+            Assert.Equal("True 8 ThreeDimensional 2.5", lastFix);
+            Assert.Equal(520.5f, positions[4].Altitude);
+            Assert.Equal(Recording.Start.AddSeconds(4), positions[4].TimeStamp);
             Assert.Equal(new[] { GpsStatus.Connecting, GpsStatus.Connected, GpsStatus.Disconnecting, GpsStatus.Disconnected }, states.ToArray());
+
+            // Once the recording has ended no fix is left.
+            Assert.Null(positions[5]);
+            Assert.False(gps.HasValidPosition);
+            Assert.Equal(GpsFixType.None, gps.Fix);
+            Assert.Equal(0, gps.NumberOfLockedSatellites);
+            Assert.Equal(2, validityChanges);
         }
 
         [Fact]
@@ -71,6 +82,15 @@ namespace iLap.Tests
 
             GPSPosition parsed = GPSPosition.Parse(new GPSPosition(southWest.Latitude, southWest.Longitude, DateTime.Today, 0, 0, true).ToString());
             Assert.Equal(southWest.Longitude.TotalDegrees, parsed.Longitude.TotalDegrees, 12);
+
+            // Between 0 and -1 degrees the whole degrees are 0: the letter follows the sign.
+            GPSPosition nearZero = new GPSPosition(GPSCoordinate.FromDegrees(-0.5), GPSCoordinate.FromDegrees(-0.704), DateTime.Today, 0, 0, true);
+            NmeaGPSRMC rmcNearZero = NmeaGPSRMC.Parse(new NmeaGPSRMC(nearZero).ToString());
+            NmeaGPGGA ggaNearZero = NmeaGPGGA.Parse(new NmeaGPGGA(nearZero).ToString());
+            Assert.Equal(-0.5, rmcNearZero.Latitude.TotalDegrees, 9);
+            Assert.Equal(-0.704, rmcNearZero.Longitude.TotalDegrees, 9);
+            Assert.Equal(-0.5, ggaNearZero.Latitude.TotalDegrees, 9);
+            Assert.Equal(-0.704, ggaNearZero.Longitude.TotalDegrees, 9);
         }
     }
 

@@ -177,8 +177,10 @@ namespace Cydania.Gps
                     recording.Close();
                 if (port != null)
                     port.Close();
-                SetStatus(GpsStatus.Disconnected);
+                // Cleared first, so that a throwing handler cannot block a later start.
                 readerThread = null;
+                RunOnTarget(delegate { ApplyReceptionEnded(); });
+                SetStatus(GpsStatus.Disconnected);
             }
         }
 
@@ -269,6 +271,31 @@ namespace Cydania.Gps
                 OnHasValidPositionChanged();
             }
             OnPositionChanged();
+        }
+
+        /// <summary>
+        /// Without reception the receiver knows no position, fix or satellites.
+        /// </summary>
+        private void ApplyReceptionEnded()
+        {
+            if (position != null)
+            {
+                bool hadValidPosition = HasValidPosition;
+                position = null;
+                if (hadValidPosition)
+                    OnHasValidPositionChanged();
+                OnPositionChanged();
+            }
+            if (fix != GpsFixType.None)
+            {
+                fix = GpsFixType.None;
+                OnFixChanged();
+            }
+            if (numberOfLockedSatellites != 0)
+            {
+                numberOfLockedSatellites = 0;
+                OnNumberOfLockedSatellitesChanged();
+            }
         }
 
         private void ApplyGga(NmeaGPGGA gga)

@@ -88,7 +88,8 @@ namespace Cydania.iLap.WindowsMobile.Controls
             lblStatusValue.LabelText = gps.Status.ToString();
             lblFixValue.LabelText = gps.HasValidPosition ? gps.Fix.ToString() : "No fix";
             lblSatellitesValue.LabelText = gps.NumberOfLockedSatellites.ToString();
-            lblDopValue.LabelText = gps.DilutionOfPrecision.ToString("0.0", CultureInfo.InvariantCulture);
+            lblDopValue.LabelText = float.IsNaN(gps.DilutionOfPrecision) ? "-"
+                : gps.DilutionOfPrecision.ToString("0.0", CultureInfo.InvariantCulture);
             GPSPosition position = gps.Position;
             lblPositionValue.LabelText = (position != null && position.FixIsValid)
                 ? position.Latitude.TotalDegrees.ToString("F6", CultureInfo.InvariantCulture) + " "

@@ -227,9 +227,9 @@ namespace Cydania.Gps.Nmea
 			{
                 res = "GPGGA," + Nmea.ToTime(this.FixTime) + "," +
 				    Nmea.ToLatitude(Latitude) + "," + 
-                    (this.Latitude.Degrees >= 0?"N":"S") + "," + 
+                    (this.Latitude.TotalDegrees >= 0?"N":"S") + "," + 
 				    Nmea.ToLongitude(Longitude) + "," + 
-                    (this.Longitude.Degrees >= 0?"E":"W") + "," + 
+                    (this.Longitude.TotalDegrees >= 0?"E":"W") + "," + 
                     ((int)fixQuality).ToString() + "," +
                     nrOfSatellites.ToString("00") + "," + 
                     hdop.ToString("0.0", NumberFormatInfo.InvariantInfo) + "," + 

@@ -163,9 +163,9 @@ namespace Cydania.Gps.Nmea
 			string res = "GPRMC," + Nmea.ToTime(TimeStamp) + "," +
 				(FixIsValid?"A":"V") + "," +
 				Nmea.ToLatitude(Latitude) + ","+
-				(Latitude.Degrees >= 0?"N":"S") +"," + 
+				(Latitude.TotalDegrees >= 0?"N":"S") +"," + 
 				Nmea.ToLongitude(Longitude) + "," + 
-				(Longitude.Degrees >= 0?"E":"W") + "," +
+				(Longitude.TotalDegrees >= 0?"E":"W") + "," +
 				Nmea.ToSpeed(Speed) + "," +
 				(Double.IsNaN(Heading)?"":Nmea.ToHeading(Heading)) + "," +
 				Nmea.ToDate(TimeStamp) + ",,";
