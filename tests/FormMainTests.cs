@@ -8,11 +8,16 @@ using System.Windows.Forms;
 using Cydania.Diagnostics;
 using Cydania.Gps;
 using Cydania.GUI.WindowsMobile;
+using Cydania.iLap;
 using Cydania.iLap.WindowsMobile.Controls;
+using Cydania.iLap.WindowsMobile.Controls.Light;
+using Cydania.LapTimer;
 using iLap;
 using iLap.WindowsMobile;
 using Microsoft.Win32;
+using Microsoft.WindowsCE.Forms;
 using Xunit;
+using ScreenOrientation = Microsoft.WindowsCE.Forms.ScreenOrientation;
 
 namespace iLap.Tests
 {
@@ -22,7 +27,6 @@ namespace iLap.Tests
     class App : FormMain
     {
         public readonly List<string> Dialogs = new List<string>();
-        public DialogResult Answer = DialogResult.OK;
         private System.Windows.Forms.Timer answerer;
 
         static App()
@@ -33,15 +37,33 @@ namespace iLap.Tests
             Registry.SetValue(timeouts, "ACSuspendTimeout", 0, RegistryValueKind.DWord);
         }
 
+        /// <summary>
+        /// Removes the program's settings and its application data (lap log, current track). The
+        /// values go, not the keys: Mono would later write a key still open into a deleted folder.
+        /// </summary>
         public static void ClearSettings()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Cydania", false);
-            Registry.LocalMachine.DeleteSubKeyTree(@"Software\Cydania", false);
+            foreach (RegistryKey root in new[] { Registry.CurrentUser, Registry.LocalMachine })
+                using (RegistryKey key = root.OpenSubKey(@"Software\Cydania", true))
+                    if (key != null)
+                        Empty(key);
+            DirectoryInfo data = new iLap.WindowsMobile.Settings().ApplicationDataDirectory;
+            if (data.Exists)
+                data.Delete(true);
+        }
+
+        static void Empty(RegistryKey key)
+        {
+            foreach (string name in key.GetValueNames())
+                key.DeleteValue(name);
+            foreach (string name in key.GetSubKeyNames())
+                using (RegistryKey subKey = key.OpenSubKey(name, true))
+                    Empty(subKey);
         }
 
         public App()
         {
-            answerer = Answerer(Dialogs, () => Answer);
+            answerer = Answerer(Dialogs, () => DialogResult.OK);
         }
 
         /// <summary>
@@ -76,9 +98,14 @@ namespace iLap.Tests
 
         public void Click(string name)
         {
-            Control control = Controls.Find(name, true).First(c => c.Visible);
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            Click(this, name);
             Pump(() => false, 100);
+        }
+
+        public static void Click(Control root, string name)
+        {
+            Control control = root.Controls.Find(name, true).First(c => c.Visible);
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         /// <summary>
@@ -129,15 +156,18 @@ namespace iLap.Tests
 
     public class FormMainTests
     {
-        static App Start(DialogResult licenceAnswer, string recording)
+        /// <summary>
+        /// Starts the program from clear settings, or, for a restart, with those it has kept.
+        /// </summary>
+        static App Start(string recording, bool restart = false)
         {
+            if (!restart)
+                App.ClearSettings();
             App app = new App();
-            app.Answer = licenceAnswer;
             if (recording != null)
                 app.Replay(recording);
             app.Show();
             App.Pump(() => false, 300);
-            app.Answer = DialogResult.OK;
             return app;
         }
 
@@ -168,13 +198,13 @@ namespace iLap.Tests
             Assert.Null(thrown);
             Assert.StartsWith("Accept?", dialogs.Single());
 
-            App app = Start(DialogResult.OK, null);
+            App app = Start(null, restart: true);
             try
             {
                 Assert.IsType<MainMenuScreen>(app.Active);
                 Assert.StartsWith("Accept?", app.Dialogs.Single());
                 app.Stop();
-                app = Start(DialogResult.OK, null);
+                app = Start(null, restart: true);
                 Assert.Empty(app.Dialogs);
                 Assert.IsType<MainMenuScreen>(app.Active);
                 Assert.True(app.Visible);
@@ -198,7 +228,7 @@ namespace iLap.Tests
         [Fact]
         public void ExpiredTrialRefusesTheLapTimer()
         {
-            App app = Start(DialogResult.OK, Dated(BuildDate.AddDays(100)));
+            App app = Start(Dated(BuildDate.AddDays(100)));
             try
             {
                 Assert.True(App.Pump(() => app.Gps.HasValidPosition, 5000));
@@ -215,7 +245,7 @@ namespace iLap.Tests
         [Fact]
         public void TrialWarnsInItsLastDays()
         {
-            App app = Start(DialogResult.OK, Dated(BuildDate.AddDays(70)));
+            App app = Start(Dated(BuildDate.AddDays(70)));
             try
             {
                 Assert.True(App.Pump(() => app.Gps.HasValidPosition, 5000));
@@ -249,7 +279,7 @@ namespace iLap.Tests
         [Fact]
         public void ScreensOpenFromTheMenusAndGoBack()
         {
-            App app = Start(DialogResult.OK, null);
+            App app = Start(null);
             try
             {
                 app.Click("buttonSettings");
@@ -279,7 +309,7 @@ namespace iLap.Tests
                 app.Stop();
             }
 
-            app = Start(DialogResult.OK, null);
+            app = Start(null, restart: true);
             try
             {
                 Assert.True(App.Pump(() => app.Gps.HasValidPosition, 5000));
@@ -296,23 +326,34 @@ namespace iLap.Tests
             return ((ShadowedLabel)parent.Controls.Find(name, true)[0]).LabelText;
         }
 
+        static ILapTimer LapTimer(App app)
+        {
+            return (ILapTimer)app.GetService(typeof(ILapTimer));
+        }
+
+        /// <summary>
+        /// Times three laps of a recording on the lap-time screen, over a start gate and a split gate.
+        /// </summary>
+        static ILapManager LogLaps(App app)
+        {
+            ILapManager laps = (ILapManager)app.GetService(typeof(ILapManager));
+            LapTimer(app).AddGate("Start", Recording.At(0, Recording.Start));
+            LapTimer(app).AddGate("T1", Recording.At(Math.PI, Recording.Start));
+            app.NavigateTo("HorizontalLapTime");
+            app.Replay(Recording.Write(Recording.Sentences(75, Recording.Start)));
+            app.Gps.BeginStartReception();
+            Assert.True(App.Pump(() => laps.NumberOfLaps == 3 && app.Gps.Status == GpsStatus.Disconnected, 10000));
+            return laps;
+        }
+
         [Fact]
         public void ArrowKeysBrowseLapsAndSplits()
         {
-            App app = Start(DialogResult.OK, null);
+            App app = Start(null);
             try
             {
-                Cydania.LapTimer.ILapTimer timer = (Cydania.LapTimer.ILapTimer)app.GetService(typeof(Cydania.LapTimer.ILapTimer));
-                Cydania.iLap.ILapManager laps = (Cydania.iLap.ILapManager)app.GetService(typeof(Cydania.iLap.ILapManager));
-                laps.ClearLaps();
-                timer.ClearGates();
-                timer.AddGate("Start", Recording.At(0, Recording.Start));
-                timer.AddGate("T1", Recording.At(Math.PI, Recording.Start));
-                app.NavigateTo("HorizontalLapTime");
+                LogLaps(app);
                 Control screen = (Control)app.Active;
-                app.Replay(Recording.Write(Recording.Sentences(75, Recording.Start)));
-                app.Gps.BeginStartReception();
-                Assert.True(App.Pump(() => laps.NumberOfLaps == 3 && app.Gps.Status == GpsStatus.Disconnected, 10000));
                 Assert.Equal("3/3", Label(screen, "lblNrOfLaps"));
 
                 app.Key(Keys.Up);
@@ -330,9 +371,100 @@ namespace iLap.Tests
         }
 
         [Fact]
+        public void NewSessionConfirmsClearingLapsAndSavingTheTrack()
+        {
+            App app = Start(null);
+            try
+            {
+                ILapManager laps = LogLaps(app);
+                app.Click("buttonExit");
+                app.Click("buttonLapTimer");
+                app.Click("btnNewSession");
+                Assert.Equal("Clear Old Session?", Label((Control)app.Active, "lblTitle"));
+                app.Click("btnNo");
+                Assert.IsType<LTSessionScreen>(app.Active);
+                Assert.Equal(3, laps.NumberOfLaps);
+
+                app.Click("btnNewSession");
+                app.Click("btnYes");
+                // The gates placed for the laps were never saved.
+                Assert.Equal("Save Current Track?", Label((Control)app.Active, "lblTitle"));
+                app.Click("btnNo");
+                Assert.IsType<LTEditGatesScreen>(app.Active);
+                Assert.Equal(0, laps.NumberOfLaps);
+                Assert.Equal(0, LapTimer(app).NumberOfGates);
+
+                LapTimer(app).AddGate("Start", Recording.At(0, Recording.Start));
+                app.NavigateTo("LapTimer");
+                app.Click("btnNewSession");
+                Assert.Equal("Save Current Track?", Label((Control)app.Active, "lblTitle"));
+                app.Click("btnYes");
+                Assert.IsType<SaveTrackScreen>(app.Active);
+            }
+            finally
+            {
+                app.Stop();
+            }
+        }
+
+        [Fact]
+        public void EditGatesPlacesGatesAtTheCurrentPosition()
+        {
+            App app = Start(Dated(DateTime.UtcNow));
+            try
+            {
+                Assert.True(App.Pump(() => app.Gps.HasValidPosition, 5000));
+                app.Click("buttonLapTimer");
+                app.Click("btnNewSession");
+                Control screen = (Control)app.Active;
+                Assert.IsType<LTEditGatesScreen>(screen);
+                Assert.Equal("None", Label(screen, "lblNrOfGates"));
+
+                GPSPosition here = app.Gps.Position;
+                app.Click("btnAddGate");
+                Assert.Same(here, LapTimer(app).GetGate(0).Position);
+                Assert.Equal(here.Heading, LapTimer(app).GetGate(0).Heading, 9);
+                app.Click("btnAddGate");
+                Assert.Equal(new[] { "Start", "T1" }, LapTimer(app).Gates.Select(g => g.Name));
+                Assert.Equal("Next Gate: T2", Label(screen, "lblNextGate"));
+                app.Click("btnRemoveGate");
+                Assert.Equal("Start", LapTimer(app).Gates.Single().Name);
+                Assert.Equal("1", Label(screen, "lblNrOfGates"));
+                app.Click("btnDone");
+                Assert.IsType<HorizontalLapTimeScreen>(app.Active);
+            }
+            finally
+            {
+                app.Stop();
+            }
+        }
+
+        [Fact]
+        public void LandscapeIsKeptAndTheKeyboardToggles()
+        {
+            SystemSettings.ScreenOrientation = ScreenOrientation.Angle270;
+            App app = Start(null);
+            try
+            {
+                Assert.Equal(ScreenOrientation.Angle90, SystemSettings.ScreenOrientation);
+                InputPanel keyboard = (InputPanel)typeof(FormMain).GetField("inputPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
+                app.Click("buttonSettings");
+                app.Click("buttonGps");
+                app.Click("btnSoftKbd");
+                Assert.True(keyboard.Enabled);
+                app.Click("btnSoftKbd");
+                Assert.False(keyboard.Enabled);
+            }
+            finally
+            {
+                app.Stop();
+            }
+            Assert.Equal(ScreenOrientation.Angle270, SystemSettings.ScreenOrientation);
+        }
+
+        [Fact]
         public void DebugLogHoldsTheStartAndTracedErrors()
         {
-            App.ClearSettings();
             string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "iLap", "logs",
                 DateTime.Today.ToString("yyyy-MM-dd") + " - iLap.log");
             Func<string> text = () =>
@@ -340,7 +472,7 @@ namespace iLap.Tests
                 using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                     return reader.ReadToEnd();
             };
-            App app = Start(DialogResult.OK, null);
+            App app = Start(null);
             try
             {
                 // The default port, COM1, does not exist here.
@@ -356,9 +488,44 @@ namespace iLap.Tests
         }
 
         [Fact]
+        public void GpsButtonShowsTheReceiversStatus()
+        {
+            List<string> lines = Recording.Sentences(300, DateTime.UtcNow);
+            lines.Insert(0, "$GPGSA,A,3,04,05,,09,12,,,24,,,,,2.5,1.3,2.1*39");
+            App app = Start(Recording.Write(lines));
+            try
+            {
+                Assert.True(App.Pump(() => app.Gps.HasValidPosition, 5000));
+                string shown = null, expected = null;
+                System.Windows.Forms.Timer reader = new System.Windows.Forms.Timer { Interval = 50 };
+                reader.Tick += delegate
+                {
+                    GpsStatusScreen dialog = Application.OpenForms.OfType<GpsStatusScreen>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null || shown != null)
+                        return;
+                    shown = string.Join("|", Enumerable.Range(0, 5).Select(i => Label(dialog, "lblValue" + i)));
+                    GPSPosition position = app.Gps.Position;
+                    expected = "Connected|ThreeDimensional|8|2.5|" + position.Latitude.TotalDegrees.ToString("F6") + " " + position.Longitude.TotalDegrees.ToString("F6");
+                    App.Click(dialog, "btnOK");
+                };
+                reader.Start();
+                // The dialog is modal: the click returns once its OK has closed it.
+                app.Click("buttonGpsStatus");
+                reader.Stop();
+                Assert.Equal(expected, shown);
+                Assert.Empty(Application.OpenForms.OfType<GpsStatusScreen>());
+            }
+            finally
+            {
+                app.Stop();
+            }
+        }
+
+        [Fact]
         public void TrackLoggerWritesFastFixesUpToTheSizeLimit()
         {
             string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "track.nmea");
+            App.ClearSettings();
             iLap.WindowsMobile.Settings settings = new iLap.WindowsMobile.Settings();
             settings.TrackLogFile = new FileInfo(log);
             settings.TrackLoggingEnabled = true;
@@ -373,10 +540,10 @@ namespace iLap.Tests
                 lines.Add(new Cydania.Gps.Nmea.NmeaGPSRMC(p).ToString());
             }
 
-            App app = Start(DialogResult.OK, Recording.Write(lines));
+            App app = Start(Recording.Write(lines), restart: true);
             try
             {
-                Assert.True(App.Pump(() => app.Dialogs.Count > 0 && app.Gps.Status == GpsStatus.Disconnected, 10000));
+                Assert.True(App.Pump(() => app.Dialogs.Count > 1 && app.Gps.Status == GpsStatus.Disconnected, 10000));
                 App.Pump(() => false, 300);
             }
             finally
@@ -384,7 +551,7 @@ namespace iLap.Tests
                 app.Stop();
             }
 
-            Assert.Equal("Track Logging Error", app.Dialogs.Single().Split(':')[0]);
+            Assert.Equal(new[] { "Accept?", "Track Logging Error" }, app.Dialogs.Select(d => d.Split(':')[0]));
             string[] logged = File.ReadAllLines(log);
             int fixes = logged.Count(l => l.StartsWith("$GPRMC"));
             Assert.InRange(fixes, 2, 74);

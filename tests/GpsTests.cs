@@ -52,16 +52,23 @@ namespace iLap.Tests
         }
 
         [Fact]
-        public void MissingPortEndsDisconnected()
+        public void MissingPortEndsDisconnectedAndAllowsANewStart()
         {
             GpsReceiver gps = new GpsReceiver(new Container());
+            List<GpsStatus> states = new List<GpsStatus>();
+            int fixes = 0;
+            gps.StatusChanged += delegate { states.Add(gps.Status); };
+            gps.PositionChanged += delegate { if (gps.Position != null) fixes++; };
             SerialPortConfig config = new SerialPortConfig();
             config.PortName = "/dev/no-such-gps-port";
             gps.PortConfiguration = config;
             gps.Status = GpsStatus.Connected;
             Recording.WaitForDisconnect(gps);
-            Assert.Equal(GpsStatus.Disconnected, gps.Status);
-            Assert.Null(gps.Position);
+            Assert.Equal(new[] { GpsStatus.Connecting, GpsStatus.Disconnected }, states.ToArray());
+
+            // The failed reception leaves no reader behind, so the next start replays a recording.
+            Recording.Replay(gps, Recording.Write(Recording.Sentences(2, Recording.Start)));
+            Assert.Equal(2, fixes);
         }
 
         [Fact]

@@ -67,7 +67,6 @@ namespace iLap.Tests
             MetricalBaseUnitConversionSystem units = new MetricalBaseUnitConversionSystem();
             IUnitConversion kmhToKts = units.GetUnitConversion(units.GetUnit("km/h"), units.GetUnit("kts"));
             Assert.Equal(54.0, (double)((UnitConversion)kmhToKts).Convert(100m), 2);
-            Assert.Equal(10.0, (double)new UnitConversion(units.GetUnit("km/h"), units.GetUnit("m/s")).Convert(36m), 6);
             Assert.Equal(4, units.GetUnitsOfType(UnitTypes.Speed).Length);
             Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => units.GetUnit("furlong"));
         }

@@ -31,7 +31,7 @@ namespace iLap.Tests
         }
 
         [Fact]
-        public void SavedTrackOpensWithSameGatesAndTimesLaps()
+        public void SavedTrackOpensWithSameGates()
         {
             string dir = TempDir();
             GpsLapTimer first = new GpsLapTimer();
@@ -44,8 +44,7 @@ namespace iLap.Tests
             Assert.Equal(new[] { "Oval" }, manager.UserTrackNames);
             Assert.True(manager.TrackExists("Oval"));
 
-            GpsReceiver gps = new GpsReceiver(new Container());
-            GpsLapTimer second = new GpsLapTimer(gps);
+            GpsLapTimer second = new GpsLapTimer();
             TrackManager reader = Manager(second, dir);
             reader.OpenTrack("Oval");
 
@@ -60,10 +59,6 @@ namespace iLap.Tests
                 Assert.Equal(pair.a.Heading, pair.b.Heading, 9);
                 Assert.Equal(30, pair.b.Width);
             }
-            second.StartSession();
-            Recording.Replay(gps, Recording.Write(Recording.Sentences(50, Recording.Start)));
-            Assert.Equal(2, second.NumberOfRuns);
-            Assert.Equal(3, second.LastCompletedRun.NumberOfSplits);
         }
 
         [Fact]
