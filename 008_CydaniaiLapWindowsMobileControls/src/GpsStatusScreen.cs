@@ -41,7 +41,6 @@ namespace Cydania.iLap.WindowsMobile.Controls
             set
             {
                 base.Site = value;
-                DisconnectGps();
                 if (this.Site != null)
                 {
                     gps = this.Site.GetService(typeof(IGpsReceiver)) as IGpsReceiver;

@@ -31,11 +31,8 @@ namespace Microsoft.WindowsMobile.Status
     /// </summary>
     public class SystemState
     {
-        private SystemProperty property;
-
         public SystemState(SystemProperty property, bool trackChanges)
         {
-            this.property = property;
         }
 
         public event ChangeEventHandler Changed;
