@@ -264,6 +264,11 @@ namespace Cydania.Gps
             newPosition.GeoidAltitude = geoidAltitude;
             newPosition.HorizontalDilutionOfPrecision = hdop;
             newPosition.NumberOfSatellites = numberOfLockedSatellites;
+            SetPosition(newPosition);
+        }
+
+        private void SetPosition(GPSPosition newPosition)
+        {
             bool hadValidPosition = HasValidPosition;
             position = newPosition;
             if (hadValidPosition != HasValidPosition)
@@ -279,13 +284,7 @@ namespace Cydania.Gps
         private void ApplyReceptionEnded()
         {
             if (position != null)
-            {
-                bool hadValidPosition = HasValidPosition;
-                position = null;
-                if (hadValidPosition)
-                    OnHasValidPositionChanged();
-                OnPositionChanged();
-            }
+                SetPosition(null);
             if (fix != GpsFixType.None)
             {
                 fix = GpsFixType.None;
