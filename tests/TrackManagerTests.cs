@@ -1,8 +1,6 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using Cydania.Gps;
 using Cydania.iLap;
 using Cydania.LapTimer;
 using Xunit;
