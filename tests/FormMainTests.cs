@@ -321,6 +321,31 @@ namespace iLap.Tests
             }
         }
 
+        [Fact]
+        public void ArrowKeysMoveBetweenMenuButtons()
+        {
+            App app = Start(null);
+            try
+            {
+                Control lapTimer = app.Controls.Find("buttonLapTimer", true)[0];
+                Control about = app.Controls.Find("buttonAbout", true)[0];
+                lapTimer.Focus();
+                app.Key(Keys.Right);
+                Assert.True(about.Focused);
+                app.Key(Keys.Return);
+                Assert.IsType<AboutScreen>(app.Active);
+                app.Key((Keys)0xC4);
+                Assert.IsType<MainMenuScreen>(app.Active);
+                about.Focus();
+                app.Key(Keys.Left);
+                Assert.True(lapTimer.Focused);
+            }
+            finally
+            {
+                app.Stop();
+            }
+        }
+
         static string Label(Control parent, string name)
         {
             return ((ShadowedLabel)parent.Controls.Find(name, true)[0]).LabelText;

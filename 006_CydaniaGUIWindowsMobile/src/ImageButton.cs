@@ -148,6 +148,13 @@ namespace Cydania.GUI.WindowsMobile
             this.State = ButtonState.Up;
         }
 
+        protected override bool IsInputKey(Keys keyData)
+        {
+            // The D-pad's arrows reach OnKeyDown, as on the device, instead of moving the focus.
+            return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right
+                || base.IsInputKey(keyData);
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             // Return shows Down for 100 ms, blocking the UI thread, then restores the state. Click

@@ -1037,13 +1037,14 @@ namespace iLap.WindowsMobile
     /// <summary>
     /// The device raised KeyDown for the D-pad. Desktop Windows Forms treats the arrow keys as
     /// dialog keys, and the screens' nested controls would use them to move the focus, so they go
-    /// to the form's key handling first, unless the focused control takes them as input.
+    /// to the form's key handling first, unless the focused control takes them as input: a text
+    /// box, a list or an ImageButton gets them after the form's KeyPreview.
     /// </summary>
     protected override bool ProcessCmdKey (ref Message msg, Keys keyData)
     {
       Control focused = Control.FromHandle (msg.HWnd);
       if ((keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right)
-        && !(focused is TextBoxBase || focused is ListControl || focused is ListView || focused is TabControl))
+        && !(focused is TextBoxBase || focused is ListControl || focused is ListView || focused is TabControl || focused is ImageButton))
       {
         OnKeyDown (new KeyEventArgs (keyData));
         return true;
