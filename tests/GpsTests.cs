@@ -118,6 +118,15 @@ namespace iLap.Tests
         {
             GpsReceiver gps = new GpsReceiver(new Container());
             GpsLapTimer timer = Timer(gps, Recording.At(0, Recording.Start));
+            Gate gate = timer.GetGate(0);
+            List<bool> passed = new List<bool>();
+            gate.HasBeenPassedChanged += delegate { passed.Add(gate.HasBeenPassed); };
+            List<TimeSpan> finishes = new List<TimeSpan>();
+            timer.SplitTimeChanged += delegate
+            {
+                if (timer.SplitTime.Accumulated != TimeSpan.Zero)
+                    finishes.Add(timer.SplitTime.Accumulated);
+            };
             timer.StartSession();
             Recording.Replay(gps, Recording.Write(Recording.Sentences(75, Recording.Start)));
 
@@ -127,6 +136,31 @@ namespace iLap.Tests
                 Assert.Equal(Recording.LapSeconds, run.LapTime.TotalSeconds, 1);
             }
             Assert.NotEqual(0, timer.LastCompletedRun.Start.Passed.Millisecond);
+            Assert.Equal(new[] { true }, passed);
+            Assert.Equal(timer.Runs.Select(r => r.LapTime), finishes);
+        }
+
+        [Fact]
+        public void EndedSessionLeavesNothingToTheNext()
+        {
+            GpsReceiver gps = new GpsReceiver(new Container());
+            GpsLapTimer timer = Timer(gps, Recording.At(0, Recording.Start));
+            List<string> events = new List<string>();
+            timer.InSessionChanged += delegate { events.Add("InSession " + timer.InSession); };
+            timer.CurrentRunChanged += delegate { events.Add("Run " + (timer.CurrentRun != null)); };
+            List<bool> connected = new List<bool>();
+            timer.GpsConnectedChanged += delegate { connected.Add(timer.GpsConnected); };
+            timer.StartSession();
+            // The session ends just before the gate and the next starts just after it.
+            Recording.Replay(gps, Recording.Write(Recording.Sentences(3, Recording.Start)));
+            timer.EndSession();
+            timer.StartSession();
+            Recording.Replay(gps, Recording.Write(Recording.Sentences(7, Recording.Start).Skip(8)));
+
+            Assert.False(timer.CurrentRun.IsRunning);
+            Assert.Equal(new[] { "Run True", "InSession True", "Run False", "InSession False", "Run True", "InSession True" }, events);
+            Assert.Contains(true, connected);
+            Assert.False(connected.Last());
         }
 
         [Fact]
@@ -156,10 +190,16 @@ namespace iLap.Tests
             Assert.Equal(GateType.Finish, timer.GetGate(1).GateType);
             Assert.Equal(2, timer.NumberOfRuns);
             Assert.Equal(Recording.LapSeconds / 2, timer.LastCompletedRun.LapTime.TotalSeconds, 1);
+
+            timer.EndSession();
+            timer.AddGate("T2", Recording.At(Math.PI / 2, Recording.Start));
+            Assert.Equal(new[] { GateType.Start, GateType.Split, GateType.Finish }, timer.Gates.Select(g => g.GateType).ToArray());
+            timer.IsSprintRace = false;
+            Assert.Equal(new[] { GateType.StartFinish, GateType.Split, GateType.Split }, timer.Gates.Select(g => g.GateType).ToArray());
         }
 
         [Fact]
-        public void CrossingAgainstTheGateIsNotCounted()
+        public void GateDirectionDecidesWhichCrossingsCount()
         {
             GpsReceiver gps = new GpsReceiver(new Container());
             GPSPosition gate = Recording.At(0, Recording.Start);
@@ -170,6 +210,22 @@ namespace iLap.Tests
 
             Assert.Equal(0, timer.NumberOfRuns);
             Assert.False(timer.CurrentRun.IsRunning);
+
+            // A gate moved to a new position and heading is crossed there.
+            timer.EndSession();
+            timer.GetGate(0).Position = Recording.At(0, Recording.Start);
+            timer.StartSession();
+            Recording.Replay(gps, Recording.Write(Recording.Sentences(50, Recording.Start)));
+            Assert.Equal(2, timer.NumberOfRuns);
+
+            // The car heads 17 degrees right of east and the gate 10 degrees left of it: the two
+            // directions lie on either side of the zero angle.
+            gate = Recording.At(-Math.PI / 2 - 0.3, Recording.Start);
+            gate.Heading = 80;
+            timer = Timer(gps, gate);
+            timer.StartSession();
+            Recording.Replay(gps, Recording.Write(Recording.Sentences(50, Recording.Start)));
+            Assert.Equal(1, timer.NumberOfRuns);
         }
     }
 

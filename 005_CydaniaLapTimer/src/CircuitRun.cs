@@ -65,7 +65,7 @@ namespace Cydania.LapTimer
                 {
                     // Accumulated time is measured from the first pass, and the split from the
                     // pass just before this one.
-                    splitTime = new SplitTime(gate,
+                    this.SplitTime = new SplitTime(gate,
                         timestamp, 
                         timestamp - gatePasses[0].Time,
                         timestamp - gatePasses[gatePasses.Count - 2].Time

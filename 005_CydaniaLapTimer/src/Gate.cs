@@ -32,7 +32,7 @@ namespace Cydania.LapTimer
             this.width = width;
             this.name = name;
 
-            this.lastPass = position;
+            this.lastPass = null;
             this.ordinal = splitOrdinal;
             this.gateType = gateType;
 
@@ -78,8 +78,10 @@ namespace Cydania.LapTimer
 
             // Check for parallel/perpendicular
             double aD = Math.Abs(travel.Direction - Direction);
-            // The difference is not wrapped, so directions on either side of the zero angle can
-            // differ by close to a full turn and be rejected.
+            // Directions on either side of the zero angle differ by close to a full turn, so the
+            // difference is taken the short way round.
+            if (aD > Math.PI)
+                aD = 2 * Math.PI - aD;
             if (aD >= MathSupport.Radians(90))
                 return false;
 
@@ -110,15 +112,15 @@ namespace Cydania.LapTimer
 
             // Estimate Speed and Heading at exact moment of after passage
             double passSpeed = MathSupport.LinearInterpolation(0, a.Speed, travelDistance, b.Speed, passDistance);
-            // Heading is interpolated as a plain number, so values on either side of the wrap
-            // point blend through the middle of the range.
-            double passHeading = MathSupport.LinearInterpolation(0, a.Heading, travelDistance, b.Heading, passDistance);
+            // Heading is interpolated the short way round, so 350 and 10 blend through 0 and not
+            // through 180.
+            double headingChange = (b.Heading - a.Heading + 540) % 360 - 180;
+            double passHeading = (MathSupport.LinearInterpolation(0, a.Heading, travelDistance, a.Heading + headingChange, passDistance) + 360) % 360;
 
             // Calculate ElapsedTime
             if (LastPass != null)
             {
-                // On a constructed gate LastPass starts as the gate position itself, so the first
-                // elapsed time is measured from that position's timestamp.
+                // A gate starts unpassed, so the first pass leaves the elapsed time at zero.
                 ElapsedTime = passedAt - LastPass.TimeStamp;
             }
 
@@ -238,6 +240,7 @@ namespace Cydania.LapTimer
                     return;
 
                 position = value;
+                RecalculateGate();
                 OnPositionChanged();
             }
         }
@@ -294,11 +297,12 @@ namespace Cydania.LapTimer
                     return;
 
                 // HasBeenPassed only derives from lastPass; this call just raises its change event
-                // when the value goes to or from null.
-                if (lastPass == null || value == null)
+                // when the value goes to or from null, once lastPass holds the new value.
+                bool passedChanged = (lastPass == null || value == null);
+                lastPass = value;
+                if (passedChanged)
                     HasBeenPassed = true;
 
-                lastPass = value;
                 OnLastPassChanged();
             }
         }
@@ -402,8 +406,7 @@ namespace Cydania.LapTimer
                 if (value == position.Latitude.TotalDegrees)
                     return;
 
-                // Position is changed in place, so the rectangular line is rebuilt here as the
-                // Position setter does not.
+                // Position is changed in place, so the rectangular line is rebuilt here as well.
                 position.Latitude = GPSCoordinate.FromDegrees(value);
                 RecalculateGate();
                 OnPositionChanged();

@@ -135,9 +135,9 @@ namespace Cydania.LapTimer
 
         private void gps_StatusChanged(object sender, EventArgs e)
         {
-            // Only reaching Connected raises the event, and GpsConnected reports true only then.
-            if (gps.Status == GpsStatus.Connected)
-                OnGpsConnectedChanged();
+            // Every status change raises the event, so listeners see the receiver both reach and
+            // leave Connected; GpsConnected reports true only while it is Connected.
+            OnGpsConnectedChanged();
         }
 
         #region Gate magement public methods
@@ -164,9 +164,11 @@ namespace Cydania.LapTimer
 
 
             // In sprint mode the first gate is relabelled Start and the newest Finish on each
-            // addition; an earlier Finish is not reset.
+            // addition; an earlier Finish becomes a split.
             if (IsSprintRace & gates.Count >= 2)
             {
+                if (gates.Count > 2)
+                    gates[gates.Count - 2].GateType = GateType.Split;
                 gates[0].GateType  = GateType.Start;
                 gates[gates.Count - 1].GateType = GateType.Finish;
             }
@@ -188,6 +190,7 @@ namespace Cydania.LapTimer
         public Gate RemoveGate(int index)
         {
             Gate gate = gates[index];
+            gate.LastPassChanged -= GatePassedHandler;
             gates.RemoveAt(index);
             OnGateRemoved();
             return gate;
@@ -258,10 +261,11 @@ namespace Cydania.LapTimer
         {
             if (InSession)
                 EndSession();
-            currentRun = new CircuitRun();
-            currentRun.RunNumber = runs.Count + 1;
-            currentRun.SplitTimeChanged += SplitTimeChangedHandler;
-            currentRun.RunStarted += RunStartedHandler;
+            CircuitRun run = new CircuitRun();
+            run.RunNumber = runs.Count + 1;
+            run.SplitTimeChanged += SplitTimeChangedHandler;
+            run.RunStarted += RunStartedHandler;
+            CurrentRun = run;
         }
 
         public void EndSession()
@@ -270,7 +274,9 @@ namespace Cydania.LapTimer
             // otherwise it is discarded.
             if (currentRun != null && currentRun.IsRunning && currentRun.NumberOfSplits>1)
                 AddCompletedRun(currentRun);
-            currentRun = null;
+            // The last fix of this session must not pair with the first fix of the next one.
+            positions.Clear();
+            CurrentRun = null;
         }
 
         /// <summary>
@@ -368,8 +374,13 @@ namespace Cydania.LapTimer
             {
                 if (value == currentRun)
                     return;               
+                // A run set where there was none, or none where there was one, starts or ends the
+                // session.
+                bool sessionChanged = (currentRun == null || value == null);
                 currentRun = value;
                 OnCurrentRunChanged();
+                if (sessionChanged)
+                    OnInSessionChanged();
             }
         }
 
@@ -393,7 +404,7 @@ namespace Cydania.LapTimer
                 sprintRace = value;
 
                 // With zero or one gate nothing is relabelled; otherwise the first gate becomes
-                // Start or StartFinish, the last Finish or StartFinish, and the rest Split.
+                // Start or StartFinish, the last Finish or Split, and the rest Split.
                 if (gates.Count > 1)
                 {
                     for (int i = 0; i < gates.Count; i++)
@@ -401,7 +412,7 @@ namespace Cydania.LapTimer
                         if (i == 0)
                            gates[0].GateType = (sprintRace? GateType.Start : GateType.StartFinish);
                         else if (i == (gates.Count - 1))
-                            gates[i].GateType = (sprintRace ? GateType.Finish : GateType.StartFinish);
+                            gates[i].GateType = (sprintRace ? GateType.Finish : GateType.Split);
                         else
                             gates[i].GateType = GateType.Split;
 
