@@ -388,6 +388,13 @@ namespace iLap.Tests
                 app.Key(Keys.Left);
                 Assert.Equal("T1", Label(screen, "lblGateName"));
                 Assert.Equal("2/3", Label(screen, "lblNrOfLaps"));
+
+                // The clock stops with the closed program.
+                ShadowedLabel clock = (ShadowedLabel)screen.Controls.Find("lblCurrentTime", true)[0];
+                app.Stop();
+                string stopped = clock.LabelText;
+                App.Pump(() => false, 1200);
+                Assert.Equal(stopped, clock.LabelText);
             }
             finally
             {

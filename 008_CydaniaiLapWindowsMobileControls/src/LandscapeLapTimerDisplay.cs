@@ -488,8 +488,9 @@ namespace Cydania.iLap.WindowsMobile.Controls
 
         private void InitializeComponent()
         {
-            this.timerCurrentTimeUpdate = new System.Windows.Forms.Timer();
-            this.timerBlinkIndicator = new System.Windows.Forms.Timer();
+            this.components = new System.ComponentModel.Container();
+            this.timerCurrentTimeUpdate = new System.Windows.Forms.Timer(this.components);
+            this.timerBlinkIndicator = new System.Windows.Forms.Timer(this.components);
             this.lblTimingInProgress = new ShadowedLabel();
             this.lblSplitType = new ShadowedLabel();
             this.lblCurrentLapTime = new ShadowedLabel();
