@@ -121,11 +121,27 @@ namespace iLap.Tests
             Assert.Equal(new Point(4, 4), panel.Controls[0].Location);
             Assert.Equal(new Point(48, 4), panel.Controls[1].Location);
             Assert.Equal(new Point(4, 28), panel.Controls[2].Location);
+
+            // A child wider than the container takes a row of its own, as high as itself.
+            panel = new Panel { Size = new Size(100, 100) };
+            panel.Controls.Add(new Label { Size = new Size(120, 50) });
+            for (int i = 0; i < 3; i++)
+            {
+                panel.Controls.Add(new Label { Size = new Size(40, 20) });
+            }
+            new FlowLayout { Control = panel };
+            Assert.Equal(new Point(4, 58), panel.Controls[1].Location);
+            Assert.Equal(new Point(4, 82), panel.Controls[3].Location);
         }
 
         class KeyButton : ImageButton
         {
             public void Key(Keys key) { OnKeyDown(new KeyEventArgs(key)); OnKeyUp(new KeyEventArgs(key)); }
+        }
+
+        class TapMenu : Menu
+        {
+            public void Tap(int x, int y) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
         }
 
         [Fact]
@@ -142,9 +158,9 @@ namespace iLap.Tests
         [Fact]
         public void MenuOpensAndCloses()
         {
-            using (Form form = new Form { Size = new Size(320, 240) })
+            using (Form form = new Form { Size = new Size(320, 240), StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) })
             {
-                Menu menu = new Menu();
+                TapMenu menu = new TapMenu();
                 form.Controls.Add(menu);
                 form.Show();
                 Assert.True(menu.IsClosed);
@@ -152,6 +168,9 @@ namespace iLap.Tests
                 Assert.False(menu.IsClosed);
                 Assert.Equal(102, menu.Height);
                 Assert.True(menu.Visible);
+                // A tap near the menu's lower edge is inside it and leaves it open.
+                menu.Tap(5, menu.Height - 5);
+                Assert.False(menu.IsClosed);
                 menu.CloseMenu();
                 Assert.True(menu.IsClosed);
                 Assert.False(menu.Visible);

@@ -188,7 +188,8 @@ namespace Cydania.GUI.WindowsMobile
                         // Prepare for the next control
                         position.X = spacing;
                         position.Y += c.Height + spacing;
-                        rowHeight = c.Height;
+                        // Y is already past this child, so the next row starts with no height.
+                        rowHeight = 0;
                     }
                     else
                     {

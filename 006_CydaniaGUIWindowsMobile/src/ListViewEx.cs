@@ -38,6 +38,10 @@ namespace Cydania.GUI.WindowsMobile
 			{
 				components.Dispose();
 			}
+			if (disposing)
+			{
+				bgBrush.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 

@@ -187,7 +187,7 @@ namespace Cydania.GUI.WindowsMobile
 
         protected bool InsideMenu(int x, int y)
         {
-            return this.RectangleToClient(this.Bounds).Contains(x, y);
+            return this.ClientRectangle.Contains(x, y);
         }
 	}
 }

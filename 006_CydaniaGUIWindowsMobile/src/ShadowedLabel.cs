@@ -45,6 +45,11 @@ namespace Cydania.GUI.WindowsMobile
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                shadowBrush.Dispose();
+                textBrush.Dispose();
+            }
             base.Dispose(disposing);
         }
 
