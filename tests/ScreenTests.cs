@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Cydania.GUI.WindowsMobile;
+using Cydania.iLap;
 using Cydania.iLap.WindowsMobile.Controls;
 using Cydania.UnitConverter;
 using Cydania.UnitConverter.Metrical;
@@ -36,6 +37,16 @@ namespace iLap.Tests
             display.TimeDifference = TimeSpan.Zero;
             Assert.Equal("00:00.00", Label(display, "lblFastestLapTime"));
             Assert.Equal("±", Label(display, "lblSign"));
+        }
+
+        [Fact]
+        public void LapTimeScreenShowsKnotsWithoutSettings()
+        {
+            HorizontalLapTimeScreen screen = new HorizontalLapTimeScreen();
+            ServiceSite site = new ServiceSite();
+            site.Services[typeof(ILapManager)] = new LapLogger();
+            screen.Site = site;
+            Assert.Equal("kts", Label(screen, "lblSpeedUnit"));
         }
 
         [Fact]

@@ -369,12 +369,13 @@ namespace Cydania.iLap.WindowsMobile.Controls
                 
                 base.Site = value;
 
+                // Unsubscribe from the old services before the fields are replaced, also when the
+                // screen leaves its site. After that the old instances can no longer be reached to
+                // unhook.
+                DisconnectEvents();
+
                 if (this.Site != null)
                 {
-                    // Unsubscribe from the old services before the fields are replaced. After that
-                    // the old instances can no longer be reached to unhook.
-                    DisconnectEvents();
-
                     lapTimer = this.Site.GetService(typeof(ILapTimer)) as ILapTimer;
                     lapManager = this.Site.GetService(typeof(ILapManager)) as ILapManager;
                     titleBar = this.Site.GetService(typeof(ITitleBar)) as ITitleBar;
@@ -400,7 +401,10 @@ namespace Cydania.iLap.WindowsMobile.Controls
                         lapTimerDisplay.SpeedUnit = "kts";
                     }
 
-                    lapTimerDisplay.DisplayRunningElapsedTime = settings.DisplayRunningElapsedTime;
+                    if (settings != null)
+                    {
+                        lapTimerDisplay.DisplayRunningElapsedTime = settings.DisplayRunningElapsedTime;
+                    }
 
                     ConnectEvents();
                 }

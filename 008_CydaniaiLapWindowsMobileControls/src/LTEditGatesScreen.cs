@@ -52,10 +52,9 @@ namespace Cydania.iLap.WindowsMobile.Controls
 			// Hook up ValueChanged event handler
 			ConnectLapTimer();
 
-			SynchronizeGUI();
-			// This overrides the text SynchronizeGUI just set, so the label stays blank until the
-			// next event.
+			// Cleared first, so SynchronizeGUI fills in the next gate at once.
 			lblNextGate.LabelText = "";
+			SynchronizeGUI();
 		}
 
 		public bool Deactivate()

@@ -18,14 +18,15 @@ namespace Cydania.iLap.WindowsMobile.Controls {
 		protected Cydania.Gps.IGpsReceiver gps;
 
 		protected override void Dispose(bool disposing) {
-			if (disposing && (components != null)) {
+			if (disposing) {
 				// Unhook so the receiver no longer references this disposed control.
 				if (gps != null) {
 					gps.StatusChanged -= new EventHandler(gps_StatusChanged);
 					gps.HasValidPositionChanged -= new EventHandler(gps_StatusChanged);
 					gps = null;
 				}
-				components.Dispose();
+				if (components != null)
+					components.Dispose();
 			}
 			base.Dispose(disposing);
 		}
