@@ -245,10 +245,16 @@ namespace iLap.Tests
             site.Services[typeof(ILapTimer)] = timer;
             logger.Site = site;
             logger.BeginLogging();
+            // Logging begun again keeps one writer on the log.
+            logger.BeginLogging();
+            LapNavigator live = new LapNavigator(logger);
             timer.StartSession();
-            Recording.Replay(gps, Recording.Write(Recording.Sentences(75, Recording.Start)));
+            // The recording ends after the split gate of a fourth lap.
+            Recording.Replay(gps, Recording.Write(Recording.Sentences(80, Recording.Start)));
             logger.Dispose();
 
+            Assert.Equal("T1", live.CurrentSplit.Name);
+            Assert.Equal(0, live.SplitIndex);
             Assert.Equal(3, logger.NumberOfLaps);
             Assert.Equal(new[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(i => logger[i].Number));
             Assert.Equal(Enumerable.Range(0, 3).Min(i => logger[i].LapTime), logger.FastestLap.LapTime);

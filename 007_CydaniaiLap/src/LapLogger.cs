@@ -86,6 +86,8 @@ namespace Cydania.iLap {
 
         private void OpenLogFile() {
             if (this.LogFileInfo != null) {
+                // A writer still open from an earlier call is closed before the file is opened again.
+                CloseLogFile();
                 if (!this.LogFileInfo.Directory.Exists) {
                     this.LogFileInfo.Directory.Create();
                 }
@@ -309,6 +311,8 @@ namespace Cydania.iLap {
 
             LapList temp = new LapList();
             int lapNr = 1;
+            // The fastest lap is proposed afresh from the laps read.
+            this.FastestLap = null;
 
             using (StreamReader reader = this.LogFileInfo.OpenText()) {
                 try {

@@ -33,6 +33,11 @@ namespace Cydania.iLap
             IsLapManagerLapCompleted = true;
 			PrivateLapIndex = lapManager.NumberOfLaps - 1;
             IsLapManagerLapCompleted = false;
+            // The index follows the passed split, matched by name in the current lap as when
+            // moving between laps.
+            Split passed = GetSplitByName(split.Name);
+            if (passed != null)
+                splitIndex = CurrentLap.Splits.IndexOf(passed);
             CurrentSplit = split;
 		}
 
