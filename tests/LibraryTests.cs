@@ -39,12 +39,15 @@ namespace iLap.Tests
             }
             listener.WriteLine("plain line");
             listener.Flush();
+            listener.WriteLine("last line");
+            listener.Close();
 
             string text = File.ReadAllText(Path.Combine(dir, "Test." + DateTime.Today.ToString("yyyy-MM-dd") + ".log"));
             Assert.Matches(@"\[\d\d:\d\d:\d\d\.\d{3}\]: ERROR - an error: System.InvalidOperationException: the cause", text);
             Assert.Contains("WARNING - a warning", text);
             Assert.DoesNotContain("an info", text);
             Assert.Contains("plain line", text);
+            Assert.Contains("last line", text);
         }
 
         [Fact]

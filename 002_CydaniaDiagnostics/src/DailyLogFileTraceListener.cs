@@ -224,5 +224,22 @@ namespace Cydania.Diagnostics {
 				LogWriter.Flush();
 			} catch {}
 		}
+
+		/// <summary>
+		/// Writes what is buffered and closes the log file; a later message opens it again.
+		/// </summary>
+		public override void Close() {
+			if (logWriter != null) {
+				logWriter.Close();
+				logWriter = null;
+			}
+		}
+
+		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				Close();
+			}
+			base.Dispose(disposing);
+		}
 	}
 }
