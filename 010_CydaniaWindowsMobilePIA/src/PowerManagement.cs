@@ -71,13 +71,15 @@ namespace Cydania.WindowsMobile.PIA
         {
             get
             {
-                // The key is opened on every read and never closed, so each read costs a registry
+                // The key is opened on every read and closed again, so each read costs a registry
                 // open.
-                RegistryKey subKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Power\Timeouts");
-                // The cast to int throws if the key or value is missing, or if the value is not a
-                // DWORD. A missing key gives a null subKey, and a missing value gives null from
-                // GetValue.
-                return (int)subKey.GetValue("BattSuspendTimeout");
+                using (RegistryKey subKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Power\Timeouts"))
+                {
+                    // The cast to int throws if the key or value is missing, or if the value is not
+                    // a DWORD. A missing key gives a null subKey, and a missing value gives null
+                    // from GetValue.
+                    return (int)subKey.GetValue("BattSuspendTimeout");
+                }
             }
         }
 
@@ -85,8 +87,10 @@ namespace Cydania.WindowsMobile.PIA
         {
             get
             {
-                RegistryKey subKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Power\Timeouts");
-                return (int)subKey.GetValue("ACSuspendTimeout");
+                using (RegistryKey subKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Power\Timeouts"))
+                {
+                    return (int)subKey.GetValue("ACSuspendTimeout");
+                }
             }
         }
 
