@@ -232,7 +232,7 @@ namespace Cydania.Gps.Nmea
                     (this.Longitude.TotalDegrees >= 0?"E":"W") + "," + 
                     ((int)fixQuality).ToString() + "," +
                     nrOfSatellites.ToString("00") + "," + 
-                    hdop.ToString("0.0", NumberFormatInfo.InvariantInfo) + "," + 
+                    (Double.IsNaN(hdop) ? "" : hdop.ToString("0.0", NumberFormatInfo.InvariantInfo)) + "," + 
                     rest + 
                     rest1;
 			}
