@@ -71,6 +71,9 @@ namespace iLap
             }
         }
 
+        // Synchronized like TrackLogFile's swap and Dispose, so the writer checked here is the one
+        // written to, still open.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         void gps_PositionChanged(object sender, EventArgs e)
         {
             GPSPosition currentPosition = gps.Position;
@@ -250,11 +253,20 @@ namespace iLap
                 {
                     writer.Flush();
                     writer.Close();
-                    writer = null;
                 }
                 catch
                 {
+                    // A flush that fails, for example on a full disk, must not leave the file
+                    // open: Close releases it even when its own flush fails again.
+                    try
+                    {
+                        writer.Close();
+                    }
+                    catch
+                    {
+                    }
                 }
+                writer = null;
             }
         }
         public bool TrackLoggingEnabled
@@ -291,6 +303,7 @@ namespace iLap
         }
         #region IDisposable Members
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void Dispose()
         {
             GC.SuppressFinalize(this);

@@ -325,6 +325,7 @@ namespace iLap.WindowsMobile
         dlg.Message = TrackLogErrorMessage;
         dlg.CancelButton = false;
         dlg.ShowDialog ();
+        dlg.Dispose ();
     }
 
     void mainMenuScreen_LapTimerButtonClicked (object sender, System.ComponentModel.CancelEventArgs e)
