@@ -4,7 +4,7 @@
 # display or, when there is none, under xvfb-run.
 set -e
 cd "$(dirname "$0")"
-out=012_iLap/bin/Debug/net48
+out=iLap/bin/Debug/net48
 dotnet build iLap.slnx -nologo -v q
 gcc -shared -fPIC -o $out/libCoredll.so stubs/coredll/coredll.c
 # The device's suspend timeouts (seconds) that PowerManagement reads.
