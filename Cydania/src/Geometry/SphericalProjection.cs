@@ -16,12 +16,12 @@ namespace Cydania.Geometry
 
 		public static PointD ToLoLa(PointD xy)
 		{
-			// 30.8666… is MetersPerMinute / 60, i.e. metres per arc-second, so inputs and outputs
-			// here are in arc-seconds.
-			double latitude = xy.Y / 30.866666666666667;
+			// MetersPerMinute / 60 is metres per arc-second, so inputs and outputs here are in
+			// arc-seconds.
+			double latitude = xy.Y / (MetersPerMinute / 60);
 			// Latitude must be recovered first because the longitude scale depends on its cosine;
 			// near the poles the cosine approaches zero and the result blows up.
-			double longitude = xy.X / (30.866666666666667 * Math.Cos(latitude / 3600 * Math.PI / 180));
+			double longitude = xy.X / (MetersPerMinute / 60 * Math.Cos(latitude / 3600 * Math.PI / 180));
 			return new PointD(longitude, latitude);
 		}
 	}

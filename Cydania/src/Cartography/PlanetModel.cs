@@ -27,26 +27,26 @@ namespace Cydania.Cartography
 
 	public class EquirectangularProjection
 	{
-		double standardParallell;
+		double standardParallelCosine;
 		PlanetModel planetModel;
 
-		public EquirectangularProjection(double standardParallell, PlanetModel planetModel)
+		public EquirectangularProjection(double standardParallel, PlanetModel planetModel)
 		{
 			// The angle is taken in radians and only its cosine is kept; at 90° X collapses to
 			// zero and ToAngular divides by zero.
-			this.standardParallell = Math.Cos(standardParallell);
+			this.standardParallelCosine = Math.Cos(standardParallel);
 			this.planetModel = planetModel;
 		}
 
 		public PointD ToRectangular(AngularCoordinateD angular)
 		{
 			PointD rect = planetModel.ToRectangular(angular);
-			return new PointD(rect.X * standardParallell, rect.Y);
+			return new PointD(rect.X * standardParallelCosine, rect.Y);
 		}
 
 		public AngularCoordinateD ToAngular(PointD xy)
 		{
-			return planetModel.ToAngular(new PointD(xy.X / standardParallell, xy.Y));
+			return planetModel.ToAngular(new PointD(xy.X / standardParallelCosine, xy.Y));
 		}
 	}
 
