@@ -115,8 +115,7 @@ namespace Cydania.Diagnostics {
 			// With File=MyLog.%TIME%.log the file for 2000-01-31 is named MyLog.2000-01-31.log.
 			string fileName = String.Format((string) parameters["File"], 
 											logDate.ToString("yyyy-MM-dd"));
-			FileInfo file = new FileInfo(dir.FullName + "\\" + fileName);
-			return file;
+			return new FileInfo(dir.FullName + "\\" + fileName);
 		}
 
 		/// <summary>
