@@ -78,7 +78,7 @@ namespace Cydania.Geometry
 			//figure out orientation
 			if (x1 > x2)
 			{
-				//swap orientation so we dont have to /worry about it later
+				//swap orientation so we dont have to worry about it later
 
 				left = x2;
 				right = x1;

@@ -61,8 +61,8 @@ namespace Cydania.Geometry
 		/// </summary>
 		public AngularCoordinateD ToAngular(PointD rectangular)
 		{
-			double latiutde = rectangular.Y / radius;
-			return new AngularCoordinateD(latiutde, rectangular.X / (Math.Cos(latiutde) * radius));
+			double latitude = rectangular.Y / radius;
+			return new AngularCoordinateD(latitude, rectangular.X / (Math.Cos(latitude) * radius));
 		}
 
 		public double Distance(AngularCoordinateD a, AngularCoordinateD b)
@@ -75,12 +75,12 @@ namespace Cydania.Geometry
 		/// </summary>
 		public static double CentralAngle(AngularCoordinateD a, AngularCoordinateD b)
 		{
-			double cpsin = Math.Sin((b.Latitude - a.Latitude) / 2);
-			double loSin = Math.Sin((b.Longitude - a.Longitude) / 2);
-			cpsin *= cpsin;
-			loSin *= loSin;
+			double latSin = Math.Sin((b.Latitude - a.Latitude) / 2);
+			double lonSin = Math.Sin((b.Longitude - a.Longitude) / 2);
+			latSin *= latSin;
+			lonSin *= lonSin;
 
-			return 2 * Math.Asin(Math.Sqrt(cpsin + Math.Cos(a.Latitude) * Math.Cos(b.Latitude) * loSin));
+			return 2 * Math.Asin(Math.Sqrt(latSin + Math.Cos(a.Latitude) * Math.Cos(b.Latitude) * lonSin));
 		}
 	}
 }
