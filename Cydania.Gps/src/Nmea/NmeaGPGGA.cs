@@ -103,8 +103,8 @@ namespace Cydania.Gps.Nmea
         {
 			// Splitting on '$' and '*' leaves the checksummed body in element 1, e.g.
 			// "GPGGA,...,," for "$GPGGA,...,,*47".
-			string[] iargs = sentence.Split(new char[]{'$','*'});
-			int cks = Nmea.Checksum(iargs[1]);
+			string[] checksummedParts = sentence.Split(new char[]{'$','*'});
+			int checksum = Nmea.Checksum(checksummedParts[1]);
 			// Treating '*' as a separator puts the hex checksum in its own element 15, so the
 			// sentence must have the full 15 comma fields or an index error is raised.
 			string[] args = sentence.Split(new char[]{',','*'});
@@ -112,15 +112,15 @@ namespace Cydania.Gps.Nmea
 			// $GPGGA, 123519,  4807.038,  N,  01131.000, E,  1,  08, 0.9, 545.4,M,    46.9,M,  ,    0000*18
 			if (args[0] != "$GPGGA")
 				throw new FormatException("Sentence specifier, '" + args[0] + "'");
-			string cstr = args[15];
+			string checksumText = args[15];
 			try {
-				int csh = int.Parse(cstr, NumberStyles.HexNumber);
+				int sentChecksum = int.Parse(checksumText, NumberStyles.HexNumber);
 				// A mismatch is thrown only to reach the catch below, which reports both bad hex
 				// and wrong checksums as one FormatException.
-				if (csh != cks) throw new ArgumentException();
+				if (sentChecksum != checksum) throw new ArgumentException();
 			}
 			catch {
-				throw new FormatException("Checksum '"+cstr+"'");
+				throw new FormatException("Checksum '"+checksumText+"'");
 			}
 
 			NmeaGPGGA gga = new NmeaGPGGA();
@@ -131,60 +131,60 @@ namespace Cydania.Gps.Nmea
 			}
 			catch { throw new FormatException("Fix Quality '" + args[6] + "'"); }
 			try {
-				string lstr = args[1];
+				string field = args[1];
 				// An empty time field leaves FixTime at DateTime's default value.
-				if (!String.IsNullOrEmpty(lstr))
-					gga.FixTime = Nmea.ParseTime(lstr);
+				if (!String.IsNullOrEmpty(field))
+					gga.FixTime = Nmea.ParseTime(field);
 			}
 			catch { throw new FormatException("Fix Time '"+args[1]+"'"); }
 			try {
-				string lstr = args[2];
+				string field = args[2];
 				// An empty latitude becomes a default coordinate, so a sentence without a fix
 				// still parses.
-				if (String.IsNullOrEmpty(lstr))
+				if (String.IsNullOrEmpty(field))
 					gga.Latitude = new GPSCoordinate();
 				else
-					gga.Latitude = GPSCoordinate.Parse(lstr + args[3]);
+					gga.Latitude = GPSCoordinate.Parse(field + args[3]);
 			}
 			catch {throw new FormatException("Latitude '"+args[2]+","+args[3]+"'"); }
 			try {
-				string lstr = args[4];
-				if (String.IsNullOrEmpty(lstr))
+				string field = args[4];
+				if (String.IsNullOrEmpty(field))
 					gga.Longitude = new GPSCoordinate();
 				else
 					gga.Longitude = GPSCoordinate.Parse(args[4]+args[5]);
 			}
 			catch {throw new FormatException("Longitude '"+args[4]+","+args[5]+"'"); }
 			try {
-				string lstr = args[7];
+				string field = args[7];
 				// An empty satellite count leaves it at zero, while empty HDOP and altitude fields
 				// below become NaN.
-				if (!String.IsNullOrEmpty(lstr))
-					gga.NumberOfSatellites = int.Parse(lstr);
+				if (!String.IsNullOrEmpty(field))
+					gga.NumberOfSatellites = int.Parse(field);
 			}
 			catch {throw new FormatException("Number of satellites '" + args[7]+ "'"); }
 			try {
-				string lstr = args[8];
-				if (String.IsNullOrEmpty(lstr))
+				string field = args[8];
+				if (String.IsNullOrEmpty(field))
 					gga.HorizontalDilutionOfPrecision = Double.NaN;
 				else
-					gga.HorizontalDilutionOfPrecision = float.Parse(lstr, NumberFormatInfo.InvariantInfo);
+					gga.HorizontalDilutionOfPrecision = float.Parse(field, NumberFormatInfo.InvariantInfo);
 			}
 			catch { throw new FormatException("HDOP '"+args[8]+"'"); }
 			try {
-				string lstr = args[9];
-				if (String.IsNullOrEmpty(lstr))
+				string field = args[9];
+				if (String.IsNullOrEmpty(field))
 					gga.AltitudeAboveMeanSeaLevel = float.NaN;
 				else
-					gga.AltitudeAboveMeanSeaLevel = float.Parse(lstr, NumberFormatInfo.InvariantInfo);
+					gga.AltitudeAboveMeanSeaLevel = float.Parse(field, NumberFormatInfo.InvariantInfo);
 			}
 			catch { throw new FormatException("Altitude '" + args[9] + "'"); }
 			try {
-				string lstr = args[11];
-				if (String.IsNullOrEmpty(lstr))
+				string field = args[11];
+				if (String.IsNullOrEmpty(field))
 					gga.GeoidAltitude = float.NaN;
 				else
-					gga.GeoidAltitude = float.Parse(lstr, NumberFormatInfo.InvariantInfo);
+					gga.GeoidAltitude = float.Parse(field, NumberFormatInfo.InvariantInfo);
 			}
 			catch { throw new FormatException("GeoidAltitude '" + args[11] + "'"); }
 			return gga;
@@ -205,27 +205,27 @@ namespace Cydania.Gps.Nmea
         {
 			// Something in from: $GPGGA,225149.413,VUT,VUT,VUT,VUT,0,00,0.0,0.0,M,0.0,M,,*53
 			// Something out from: $GPGGA,183730,3907.356,N,12102.481,W,1,05,1.6,646.4,M,-24.1,M,,*75
-			string rest = "";
+			string altitudeFields;
 			// NaN altitude gives an empty value but keeps the "M" unit field, so the field count
 			// stays the same.
 			if (!Single.IsNaN(AltitudeAboveMeanSeaLevel))
-				rest = AltitudeAboveMeanSeaLevel.ToString("0.0", NumberFormatInfo.InvariantInfo) + ",M,";
+				altitudeFields = AltitudeAboveMeanSeaLevel.ToString("0.0", NumberFormatInfo.InvariantInfo) + ",M,";
 			else
-				rest = ",M,";
+				altitudeFields = ",M,";
 	
-			string rest1;
+			string geoidFields;
 			if (Single.IsNaN(GeoidAltitude))
-				rest1 = ",M,,";
+				geoidFields = ",M,,";
 			else
-				rest1 = GeoidAltitude.ToString("0.0", NumberFormatInfo.InvariantInfo) + ",M,,";
+				geoidFields = GeoidAltitude.ToString("0.0", NumberFormatInfo.InvariantInfo) + ",M,,";
 
 			// Fields are left blank when the fix is invalid.
-            string res = "";
+            string body;
 			// An invalid fix writes every field empty except quality 0, keeping the same number of
 			// commas as a full sentence.
 			if (this.FixQuality != NmeaGPGGAFixQuality.Invalid)
 			{
-                res = "GPGGA," + Nmea.ToTime(this.FixTime) + "," +
+                body = "GPGGA," + Nmea.ToTime(this.FixTime) + "," +
 				    Nmea.ToLatitude(Latitude) + "," + 
                     (this.Latitude.TotalDegrees >= 0?"N":"S") + "," + 
 				    Nmea.ToLongitude(Longitude) + "," + 
@@ -233,15 +233,15 @@ namespace Cydania.Gps.Nmea
                     ((int)fixQuality).ToString() + "," +
                     nrOfSatellites.ToString("00") + "," + 
                     (Double.IsNaN(hdop) ? "" : hdop.ToString("0.0", NumberFormatInfo.InvariantInfo)) + "," + 
-                    rest + 
-                    rest1;
+                    altitudeFields + 
+                    geoidFields;
 			}
 			else
 			{
-				res = "GPGGA,,,,,,0,,,,,,,,";
+				body = "GPGGA,,,,,,0,,,,,,,,";
 			}
 
-			return "$" + res + "*" + (Nmea.Checksum(res).ToString("X02"));
+			return "$" + body + "*" + (Nmea.Checksum(body).ToString("X02"));
 		}
 	}
 }

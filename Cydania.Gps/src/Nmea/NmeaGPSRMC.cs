@@ -108,12 +108,12 @@ namespace Cydania.Gps.Nmea
 			string where = "";
 			try {
 				NmeaGPSRMC rmc = new NmeaGPSRMC();
-				string dt = args[9] + " " + args[1];
+				string dateAndTime = args[9] + " " + args[1];
 
-				string aoraoh = args[2];
+				string status = args[2];
 				// Any status other than "A" counts as no fix, and the sentence is returned without
 				// reading position, speed or time.
-				if (aoraoh == "A") {
+				if (status == "A") {
 					rmc.FixIsValid = true;
 					where = "Latitude";
 					// The coordinate text and its hemisphere letter are joined, e.g. "4807.038" +
@@ -143,7 +143,7 @@ namespace Cydania.Gps.Nmea
 				where = "Date/Time";
 				// The date in field 9 comes before the time in field 1, to match the "ddMMyy
 				// HHmmss" patterns.
-				rmc.TimeStamp = Nmea.ParseDateAndTime(args[9] + " " + args[1]);
+				rmc.TimeStamp = Nmea.ParseDateAndTime(dateAndTime);
 				return rmc;
 			} 
 			catch(Exception e) {

@@ -42,21 +42,21 @@ namespace Cydania.Gps.Nmea
 			// 48°7'2.28" gives "48" + "07.038000"; the sign is dropped, because the caller writes
 			// it as the hemisphere letter.
 			return Math.Abs(c.Degrees).ToString("00", NumberFormatInfo.InvariantInfo)+
-				((double)Math.Abs(c.Minutes)+(double)Math.Abs(c.Seconds)/60).ToString("00.000000", NumberFormatInfo.InvariantInfo);
+				(Math.Abs(c.Minutes)+Math.Abs(c.Seconds)/60).ToString("00.000000", NumberFormatInfo.InvariantInfo);
 		}
 		public static string ToLongitude(GPSCoordinate c)
 		{
 			// Longitude degrees take three digits, e.g. 11 gives "011".
 			return Math.Abs(c.Degrees).ToString("000", NumberFormatInfo.InvariantInfo)+
-				((double)Math.Abs(c.Minutes)+(double)Math.Abs(c.Seconds)/60).ToString("00.000000",NumberFormatInfo.InvariantInfo);
+				(Math.Abs(c.Minutes)+Math.Abs(c.Seconds)/60).ToString("00.000000",NumberFormatInfo.InvariantInfo);
 		}
 		public static string ToSpeed(double speed)
 		{
 			return speed.ToString("##0.00", NumberFormatInfo.InvariantInfo);
 		}
-		public static string ToHeading(double hdg)
+		public static string ToHeading(double heading)
 		{
-			return hdg.ToString("##0.00", NumberFormatInfo.InvariantInfo);
+			return heading.ToString("##0.00", NumberFormatInfo.InvariantInfo);
 		}
 		/// <summary>
 		/// XOR of every character; the caller has to leave out "$" and "*", and callers write the
@@ -64,12 +64,11 @@ namespace Cydania.Gps.Nmea
 		/// </summary>
 		public static int Checksum(string s)
 		{
-			char[] arr = s.ToCharArray();
-			int cks = 0;
-			foreach (char c in arr) {
-				cks ^= c;
+			int checksum = 0;
+			foreach (char c in s) {
+				checksum ^= c;
 			}
-			return cks;
+			return checksum;
 		}
 	}
 }

@@ -190,7 +190,7 @@ namespace Cydania.Gps
 			return TimeStamp.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " +
 				this.Latitude.TotalDegrees.ToString("F06") + " " +
 				this.Longitude.TotalDegrees.ToString("F06") + " " +
-				(this.Speed * 1.852).ToString("F2") + " " +
+				(this.Speed * Nmea.Nmea.KnotsToKmhConversionFactor).ToString("F2") + " " +
 				this.Heading.ToString("F2");
 		}
 	}
