@@ -68,41 +68,41 @@ namespace Cydania.LapTimer
         /// </summary>
         public bool PassCheck(GPSPosition a, GPSPosition b)
         {
-            AngularCoordinateD aA = new AngularCoordinateD(a.Latitude.Radians, a.Longitude.Radians);
-            AngularCoordinateD aB = new AngularCoordinateD(b.Latitude.Radians, b.Longitude.Radians);
+            AngularCoordinateD angularA = new AngularCoordinateD(a.Latitude.Radians, a.Longitude.Radians);
+            AngularCoordinateD angularB = new AngularCoordinateD(b.Latitude.Radians, b.Longitude.Radians);
 
             LineD travel = new LineD(
-                planetModel.ToRectangular(aA),
-                planetModel.ToRectangular(aB)
+                planetModel.ToRectangular(angularA),
+                planetModel.ToRectangular(angularB)
                 );
 
             // Check for parallel/perpendicular
-            double aD = Math.Abs(travel.Direction - Direction);
+            double directionDifference = Math.Abs(travel.Direction - Direction);
             // Directions on either side of the zero angle differ by close to a full turn, so the
             // difference is taken the short way round.
-            if (aD > Math.PI)
-                aD = 2 * Math.PI - aD;
-            if (aD >= MathSupport.Radians(90))
+            if (directionDifference > Math.PI)
+                directionDifference = 2 * Math.PI - directionDifference;
+            if (directionDifference >= MathSupport.Radians(90))
                 return false;
 
-            PointD z = gate.Intersection(travel);
+            PointD crossing = gate.Intersection(travel);
             // A NaN point means the travel segment and the gate segment do not meet.
-            if (z.IsNaN)
+            if (crossing.IsNaN)
                 return false;
 
-            AngularCoordinateD zz = planetModel.ToAngular(z);
+            AngularCoordinateD angularCrossing = planetModel.ToAngular(crossing);
 
             // Determine the ratio of lap distance to lap traveled distance at passage point
             double travelDistance = travel.Length;
             // The distance from fix a to the crossing, as a fraction of the whole step, scales the
             // time, speed and heading between the two fixes.
-            double passDistance = new LineD(travel.Start, z).Length;
-            TimeSpan laptime = b.TimeStamp - a.TimeStamp;
+            double passDistance = new LineD(travel.Start, crossing).Length;
+            TimeSpan travelTime = b.TimeStamp - a.TimeStamp;
 
             // Determine Millisecond Offset at exact moment of after passage
             double millisecondOffset = MathSupport.LinearInterpolation(
                 0, 0,
-                travelDistance, laptime.TotalMilliseconds,
+                travelDistance, travelTime.TotalMilliseconds,
                 passDistance
                 );
 
@@ -126,7 +126,7 @@ namespace Cydania.LapTimer
 
             // The stored pass carries the interpolated crossing point, time, speed and heading;
             // SplitTime reads its speed.
-            LastPass = new GPSPosition(GPSCoordinate.FromRadians(zz.Latitude), GPSCoordinate.FromRadians(zz.Longitude), passedAt, passSpeed, passHeading, true);
+            LastPass = new GPSPosition(GPSCoordinate.FromRadians(angularCrossing.Latitude), GPSCoordinate.FromRadians(angularCrossing.Longitude), passedAt, passSpeed, passHeading, true);
 
             return true;
         }
@@ -140,7 +140,7 @@ namespace Cydania.LapTimer
             elapsedTime = TimeSpan.Zero;
         }
         
-        #region Heading
+        #region Direction
 
         [XmlIgnore]
         public Double Direction

@@ -140,7 +140,7 @@ namespace Cydania.LapTimer
             OnGpsConnectedChanged();
         }
 
-        #region Gate magement public methods
+        #region Gate management public methods
         public void AddGate(string name)
         {
             if (InSession)
@@ -213,7 +213,7 @@ namespace Cydania.LapTimer
             get { return gateWidth; }
             set
             {
-                                gateWidth = value;
+                gateWidth = value;
             }
         }
 
@@ -298,9 +298,7 @@ namespace Cydania.LapTimer
         public bool GpsConnected
         {
             get {
-                // The object cast forces a reference comparison even if the receiver type
-                // overloads ==.
-                if ((object)gps == null)
+                if (gps == null)
                     return false;
                 return (gps.Status == GpsStatus.Connected); }
         }

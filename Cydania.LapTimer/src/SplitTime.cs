@@ -12,15 +12,15 @@ namespace Cydania.LapTimer
     {
         Gate gate;
         DateTime passed;
-        TimeSpan time;
+        TimeSpan accumulated;
         TimeSpan split;
         
         Double speed;
 
-        public SplitTime(Gate gate, DateTime passed, TimeSpan time, TimeSpan split)
+        public SplitTime(Gate gate, DateTime passed, TimeSpan accumulated, TimeSpan split)
         {
             this.gate = gate;
-            this.time = time;
+            this.accumulated = accumulated;
             this.split = split;
             this.passed = passed;
 
@@ -30,7 +30,7 @@ namespace Cydania.LapTimer
                 this.speed = gate.LastPass.Speed;
         }
         
-        #region Gate Event
+        #region Gate
         public Gate Gate
         {
             get
@@ -44,21 +44,21 @@ namespace Cydania.LapTimer
         }
         #endregion
 
-        #region Time Event
+        #region Accumulated
         public TimeSpan Accumulated
         {
             get
             {
-                return time;
+                return accumulated;
             }
             set
             {
-                time = value;
+                accumulated = value;
             }
         }
         #endregion
 
-        #region Split Event
+        #region Split
         public TimeSpan Split
         {
             get
@@ -72,7 +72,7 @@ namespace Cydania.LapTimer
         }
         #endregion
 
-        #region Speed Event
+        #region Speed
         public Double Speed
         {
             get
@@ -82,7 +82,7 @@ namespace Cydania.LapTimer
         }
         #endregion
 
-        #region Passed Event
+        #region Passed
         public DateTime Passed
         {
             get
