@@ -92,7 +92,7 @@ namespace Cydania.GUI.WindowsMobile
                 // Found we need to add in the parent's offset, used to be on the screen but since this is a control within the parent's client area it expects to be in the parent's coordinate system
                 this.Location = this.Parent.PointToClient(new Point(position.X, position.Y - this.Height));
                 this.Refresh();
-                Thread.Sleep(13);
+                Thread.Sleep(AnimationTime / AnimationSteps);
             }
             while (!animation.IsFinished);
             this.Focus();
@@ -107,8 +107,8 @@ namespace Cydania.GUI.WindowsMobile
             }
             menuHeight = this.Height;
 
-            // Transform our position into screen coordinates so we can control the grow direction
-            Point topLeft = this.Parent.PointToScreen(new Point(this.Location.X, this.Location.Y + this.Height));
+            // Transform our bottom-left corner into screen coordinates so we can control the shrink direction
+            Point bottomLeft = this.Parent.PointToScreen(new Point(this.Location.X, this.Location.Y + this.Height));
 
             if (0 == this.Height)
             {
@@ -118,10 +118,10 @@ namespace Cydania.GUI.WindowsMobile
             do
             {
                 this.Size = new Size(this.Width, (int)Math.Round(animation.Next));
-                this.Location = this.Parent.PointToClient(new Point(topLeft.X, topLeft.Y - this.Height));
+                this.Location = this.Parent.PointToClient(new Point(bottomLeft.X, bottomLeft.Y - this.Height));
                 // The parent is refreshed so the area the menu uncovers is redrawn.
                 this.Parent.Refresh();
-                Thread.Sleep(13);
+                Thread.Sleep(AnimationTime / AnimationSteps);
             }
             while (!animation.IsFinished);
             this.Hide();

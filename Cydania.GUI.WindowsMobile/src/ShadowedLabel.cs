@@ -163,16 +163,16 @@ namespace Cydania.GUI.WindowsMobile
         /// Setting Size inside AutoSizeDimensions raises OnResize. This flag stops that resize from
         /// starting another auto-size and from reaching base.OnResize.
         /// </summary>
-        private bool IsAutoSizing = false;
+        private bool isAutoSizing = false;
         private void AutoSizeDimensions()
         {
-            IsAutoSizing = true;
+            isAutoSizing = true;
             Graphics gfx = this.CreateGraphics();
             // The size is rounded up so the text is never clipped: 40.2 x 13.1 becomes 41 x 14.
             SizeF textSize = gfx.MeasureString(this.LabelText, this.Font);
             gfx.Dispose();
             this.Size = new System.Drawing.Size((int)Math.Ceiling(textSize.Width), (int)Math.Ceiling(textSize.Height));
-            IsAutoSizing = false;
+            isAutoSizing = false;
         }
 
         /// <summary>
@@ -181,11 +181,11 @@ namespace Cydania.GUI.WindowsMobile
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
-            if (!IsAutoSizing)
+            if (!isAutoSizing)
             {
                 base.OnResize(e);
             }
-            if (AutoSize && !IsAutoSizing)
+            if (AutoSize && !isAutoSizing)
             {
                 AutoSizeDimensions();
             }
