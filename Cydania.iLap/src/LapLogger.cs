@@ -213,7 +213,7 @@ namespace Cydania.iLap {
         private void LogLap(Lap lap) {
             this.laps.Add(lap);
 
-            AddLapToPersistantStorage(lap);
+            AddLapToPersistentStorage(lap);
 
             OnNumberOfLapsChanged();
         }
@@ -277,7 +277,7 @@ namespace Cydania.iLap {
             return s;
         }
 
-        private void AddLapToPersistantStorage(Lap lap) {
+        private void AddLapToPersistentStorage(Lap lap) {
             if (this.logFileWriter == null) {
                 return;
             }
@@ -309,7 +309,7 @@ namespace Cydania.iLap {
                 return;
             }
 
-            LapList temp = new LapList();
+            LapList loadedLaps = new LapList();
             int lapNr = 1;
             // The fastest lap is proposed afresh from the laps read.
             this.FastestLap = null;
@@ -323,13 +323,13 @@ namespace Cydania.iLap {
                         StreamWriter writer = new StreamWriter(memStream);
 
                         // read one lap
-                        string l = "";
+                        string line;
                         do {
-                            l = reader.ReadLine();
-                            if (!String.IsNullOrEmpty(l)) {
-                                writer.WriteLine(l);
+                            line = reader.ReadLine();
+                            if (!String.IsNullOrEmpty(line)) {
+                                writer.WriteLine(line);
                             }
-                        }  while (!String.IsNullOrEmpty(l) && !l.StartsWith("</Lap>"));
+                        }  while (!String.IsNullOrEmpty(line) && !line.StartsWith("</Lap>"));
                         writer.Flush();
                         memStream.Seek(0, SeekOrigin.Begin);
 
@@ -339,14 +339,14 @@ namespace Cydania.iLap {
                         lap.Number = lapNr;
                         ++lapNr;
 
-                        temp.Add(lap);
+                        loadedLaps.Add(lap);
                         ProposeFastestLap(lap);
                         writer.Close();
                     }
 
                     // The list is replaced only after the whole file has been read; if a lap fails
                     // to parse, the exception leaves the earlier list in place.
-                    this.laps = temp;
+                    this.laps = loadedLaps;
                     OnNumberOfLapsChanged();
                 }
                 finally {

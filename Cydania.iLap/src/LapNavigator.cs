@@ -30,9 +30,9 @@ namespace Cydania.iLap
 		{
             // The flag stops OnCurrentLapChanged from re-matching the old split by name. The
             // passed split is then selected explicitly.
-            IsLapManagerLapCompleted = true;
+            keepSplitIndex = true;
 			PrivateLapIndex = lapManager.NumberOfLaps - 1;
-            IsLapManagerLapCompleted = false;
+            keepSplitIndex = false;
             // The index follows the passed split, matched by name in the current lap as when
             // moving between laps.
             Split passed = GetSplitByName(split.Name);
@@ -53,9 +53,9 @@ namespace Cydania.iLap
 			// Set before the lap change so GetCurrentSplit selects Finish while the remapping is
 			// skipped.
 			splitIndex = lap.Splits.Count;
-			IsLapManagerLapCompleted = true;
+			keepSplitIndex = true;
 			PrivateLapIndex = lapManager.NumberOfLaps - 1;
-			IsLapManagerLapCompleted = false;
+			keepSplitIndex = false;
 		}
 		
 		private Split GetCurrentSplit()
@@ -197,7 +197,7 @@ namespace Cydania.iLap
 
         public event CurrentLapChangedEventHandler CurrentLapChanged;
 
-        private bool IsLapManagerLapCompleted;
+        private bool keepSplitIndex;
 
         protected virtual void OnCurrentLapChanged(Lap lap)
         {
@@ -207,7 +207,7 @@ namespace Cydania.iLap
             }
             // The same-named split stays selected when moving between laps. Otherwise the
             // selection falls back to a nearby index.
-            if (!IsLapManagerLapCompleted)
+            if (!keepSplitIndex)
             {
                 Split prevSplit = null;
                 if (currentSplit != null)
