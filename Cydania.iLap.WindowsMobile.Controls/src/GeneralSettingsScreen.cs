@@ -24,11 +24,11 @@ namespace Cydania.iLap.WindowsMobile.Controls
 
         private void SelectSpeedUnit(String abbreviation)
         {
-            foreach (MeasurementUnitComboBoxWrapper ucw in cmbSpeedUnit.Items)
+            foreach (MeasurementUnitComboBoxWrapper unitWrapper in cmbSpeedUnit.Items)
             {
-                if (ucw.Unit.Abbreviation == abbreviation)
+                if (unitWrapper.Unit.Abbreviation == abbreviation)
                 {
-                    this.cmbSpeedUnit.SelectedItem = ucw;
+                    this.cmbSpeedUnit.SelectedItem = unitWrapper;
                     return;
                 }
             }
@@ -47,11 +47,11 @@ namespace Cydania.iLap.WindowsMobile.Controls
             {
                 return;
             }
-            List<IMeasurementUnit> mLengthUnits =
+            List<IMeasurementUnit> speedUnits =
                 new List<IMeasurementUnit>(this.conversionSystem.GetUnitsOfType(UnitTypes.Speed));
             // Lists speed units in order of their conversion factor.
-            mLengthUnits.Sort(new MeasurementUnitConversionFactorComparer());
-            foreach (IMeasurementUnit u in mLengthUnits)
+            speedUnits.Sort(new MeasurementUnitConversionFactorComparer());
+            foreach (IMeasurementUnit u in speedUnits)
             {
                 this.cmbSpeedUnit.Items.Add(new MeasurementUnitComboBoxWrapper(u));
             }

@@ -154,7 +154,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
 
 		private void AddGate()
 		{
-            string gateName = "";
+            string gateName;
 
             // Names come from the current count: first "Start", then T1, T2; with 3 gates the next
             // is "T3".

@@ -23,7 +23,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
         DateTime elapsedTimeStart = DateTime.Now;
         DateTime lastTimeSet = DateTime.Now;
 
-        bool LockDisplay = false;
+        bool displayLocked = false;
 
         bool timingIndicatorActive = false;
 
@@ -76,7 +76,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
             if (!TimerRunning)
                 return;
 
-            if (LockDisplay)
+            if (displayLocked)
             {
                 // After a lap or elapsed time is set, the running time is held off for
                 // TimeDisplayLockSpan (5 s by default) so the set value stays readable.
@@ -123,26 +123,25 @@ namespace Cydania.iLap.WindowsMobile.Controls
                 // Components of a negative span are negative, so magnitudes are taken here and the
                 // sign is shown by lblSign. Example: -1.25 s gives "00:01.25".
                 int seconds = Math.Abs(t.Seconds);
-                int hours = Math.Abs(t.Minutes);
-                // Holds hundredths despite its name. Math.Round rounds half to even, so 5 ms gives
-                // 0 and 15 ms gives 2.
-                int minutes = Math.Abs((int)Math.Round(((double)t.Milliseconds) / 10.0d));
+                int minutes = Math.Abs(t.Minutes);
+                // Math.Round rounds half to even, so 5 ms gives 0 and 15 ms gives 2.
+                int hundredths = Math.Abs((int)Math.Round(((double)t.Milliseconds) / 10.0d));
 
                 // Rounding can reach 100 hundredths. Example: 1:59.996 gives 996 ms, which rounds
                 // to 100, so this shows 2:00.00 rather than 1:59.100.
-                if (minutes >= 100)
+                if (hundredths >= 100)
                 {
-                    minutes -= 100;
+                    hundredths -= 100;
                     seconds += 1;
 
                     if (seconds == 60)
                     {
                         seconds = 0;
-                        hours++;
+                        minutes++;
                     }
                 }
 
-                return hours.ToString("d2") + ":" + seconds.ToString("d2") + "." + minutes.ToString("d2");
+                return minutes.ToString("d2") + ":" + seconds.ToString("d2") + "." + hundredths.ToString("d2");
             }
         }
         private string FormatLapTime(TimeSpan t)
@@ -244,7 +243,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
                     // lap. ElapsedTime does not do this.
                     elapsedTimeStart = DateTime.Now;
                     lastTimeSet = elapsedTimeStart;
-                    LockDisplay = true;
+                    displayLocked = true;
                     lblSplitType.LabelText = "LT";
                     this.UpdateLapTime();
                     if (FlashOnTimeUpdate)
@@ -267,7 +266,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
 
                 lock (TimeDisplaySynchronizer)
                 {
-                    this.LockDisplay = true;
+                    this.displayLocked = true;
                     this.lastTimeSet = DateTime.Now;
                     lblSplitType.LabelText = "ET";
                     this.UpdateLapTime();
@@ -358,7 +357,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
                         // earlier set time.
                         elapsedTimeStart = DateTime.Now;
                         lastTimeSet = elapsedTimeStart;
-                        LockDisplay = false;
+                        displayLocked = false;
                     }
                 }
                 

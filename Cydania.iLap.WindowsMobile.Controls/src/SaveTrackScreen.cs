@@ -72,12 +72,11 @@ namespace Cydania.iLap.WindowsMobile.Controls
 
 			inpTrack.Select(inpTrack.Text.Length, 0);
 
-            string t = inpTrack.Text;
             // Selecting a match raises SelectedIndexChanged, which writes the same text back into
             // the input.
             for (int i = 0; i < lstTracks.Items.Count; i++)
             {
-                if (lstTracks.Items[i].Text == t)
+                if (lstTracks.Items[i].Text == inpTrack.Text)
                 {
                     lstTracks.EnsureVisible(i);
                     lstTracks.Items[i].Selected = true;

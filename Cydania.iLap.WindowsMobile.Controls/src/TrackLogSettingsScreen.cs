@@ -26,7 +26,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
         private bool isActivating = false;
         #endregion
 
-        #region Custructors
+        #region Constructors
         public TrackLogSettingsScreen()
         {
             InitializeComponent();
@@ -65,12 +65,12 @@ namespace Cydania.iLap.WindowsMobile.Controls
             lblSpeedTresholdUnit.LabelText = settings.SpeedUnit;
             txtLogFileName.Text = settings.TrackLogFile.FullName;
             chkLoggingEnabled.Checked = settings.TrackLoggingEnabled;
-            IMeasurementUnit unitConverter = conversionSystem.GetUnit("m/s");
-            IMeasurementUnit actualUnitConverter = conversionSystem.GetUnit(settings.SpeedUnit);
+            IMeasurementUnit metersPerSecond = conversionSystem.GetUnit("m/s");
+            IMeasurementUnit speedUnit = conversionSystem.GetUnit(settings.SpeedUnit);
             // The stored threshold is in m/s and is shown in the user's unit, e.g. 10 m/s shows as
             // 36 when the unit is km/h. The control accepts only 0 to 1000, and a value outside
             // that range throws.
-            this.numLogSpeedTreshold.Value = conversionSystem.GetUnitConversion(unitConverter, actualUnitConverter).Convert((decimal)settings.LoggingLowerSpeedThreshold);
+            this.numLogSpeedTreshold.Value = conversionSystem.GetUnitConversion(metersPerSecond, speedUnit).Convert((decimal)settings.LoggingLowerSpeedThreshold);
             this.numMaxLogFileSize.Value = settings.MaxTrackLogFileSize;
             this.chkLogGGA.Checked = settings.LogNmeaGGA;
             this.chkLogRMC.Checked = settings.LogNmeaRMC;
@@ -175,12 +175,12 @@ namespace Cydania.iLap.WindowsMobile.Controls
             {
                 return;
             }
-            IMeasurementUnit unitConverter = conversionSystem.GetUnit("m/s");
-            IMeasurementUnit actualUnitConverter = conversionSystem.GetUnit(settings.SpeedUnit);
-            IMeasurementUnit knotsUnitConverter = conversionSystem.GetUnit("kts");
+            IMeasurementUnit metersPerSecond = conversionSystem.GetUnit("m/s");
+            IMeasurementUnit speedUnit = conversionSystem.GetUnit(settings.SpeedUnit);
+            IMeasurementUnit knots = conversionSystem.GetUnit("kts");
             // Settings store m/s but the logger is given knots, e.g. 10 m/s is about 19.44 kts.
-            this.settings.LoggingLowerSpeedThreshold = (double)conversionSystem.GetUnitConversion(actualUnitConverter, unitConverter).Convert(numLogSpeedTreshold.Value);
-            this.trackLogger.LoggingLowerSpeedThreshold = (double)conversionSystem.GetUnitConversion(actualUnitConverter, knotsUnitConverter).Convert(numLogSpeedTreshold.Value);
+            this.settings.LoggingLowerSpeedThreshold = (double)conversionSystem.GetUnitConversion(speedUnit, metersPerSecond).Convert(numLogSpeedTreshold.Value);
+            this.trackLogger.LoggingLowerSpeedThreshold = (double)conversionSystem.GetUnitConversion(speedUnit, knots).Convert(numLogSpeedTreshold.Value);
         }
 
         private void numMaxLogFileSize_ValueChanged(object sender, EventArgs e)

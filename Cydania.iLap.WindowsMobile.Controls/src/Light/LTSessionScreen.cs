@@ -31,7 +31,7 @@ namespace Cydania.iLap.WindowsMobile.Controls.Light
         public void Activate()
         {
             // Display close button
-            titlBar.CloseButtonVisible = true;
+            titleBar.CloseButtonVisible = true;
 
             SynchronizeGUI();
         }
@@ -74,7 +74,7 @@ namespace Cydania.iLap.WindowsMobile.Controls.Light
                 {
                     lapTimer = Site.GetService(typeof(ILapTimer)) as ILapTimer;
                     trackManager = Site.GetService(typeof(ITrackManager)) as ITrackManager;
-                    titlBar = Site.GetService(typeof(ITitleBar)) as ITitleBar;
+                    titleBar = Site.GetService(typeof(ITitleBar)) as ITitleBar;
                     lapManager = Site.GetService(typeof(ILapManager)) as ILapManager;
                 }
             }
@@ -249,7 +249,7 @@ namespace Cydania.iLap.WindowsMobile.Controls.Light
         }
 
         private IScreenController screenController = null;
-        private ITitleBar titlBar = null;
+        private ITitleBar titleBar = null;
 
         private ITrackManager trackManager = null;
         private ILapManager lapManager = null;
