@@ -20,8 +20,8 @@ namespace iLap
         FileInfo trackLogFileInfo;
         StreamWriter writer;
         IGpsReceiver gps;
-        bool FileSizeLogError;
-        bool FileWriteError;
+        bool fileSizeLogError;
+        bool fileWriteError;
         /// <summary>
         /// MinValue makes the first logged point always flush.
         /// </summary>
@@ -102,15 +102,15 @@ namespace iLap
                     Trace.Warning("Unable to log position, file size exceeded.");
                     // Latched so the error event fires once per stretch of oversize rejections,
                     // not on every GPS update.
-                    if (!FileSizeLogError)
+                    if (!fileSizeLogError)
                     {
-                        FileSizeLogError = true;
+                        fileSizeLogError = true;
                         OnLogError("Track log maximum file size reached. Increase maximum allowed file size or change log file.");
                     }
                     return;
                 }
                 // Re-arms the size error once a point fits under the limit again.
-                FileSizeLogError = false;
+                fileSizeLogError = false;
 
                 // write the line out
                 try
@@ -146,15 +146,15 @@ namespace iLap
                     }
 
                     // Clear the error 
-                    FileWriteError = false;
+                    fileWriteError = false;
                 }
                 catch (Exception ex)
                 {
                     // Latched like the size error and cleared after the next successful write, so
                     // repeated failures raise only one event.
-                    if (!FileWriteError)
+                    if (!fileWriteError)
                     {
-                        FileWriteError = true;
+                        fileWriteError = true;
                         OnLogError("Error writing to track log file:\n" + ex.Message);
                     }
                 }
@@ -164,9 +164,9 @@ namespace iLap
                 // Catches failures outside the write itself, such as FileInfo.Refresh, and shares
                 // the same latch as write errors.
                 Trace.Error("Unable to log position: " + exc.Message);
-                if (!FileWriteError)
+                if (!fileWriteError)
                 {
-                    FileWriteError = true;
+                    fileWriteError = true;
                     OnLogError("Error writing to track log file:\n" + exc.Message);
                 }
             }

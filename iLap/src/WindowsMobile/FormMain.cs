@@ -42,7 +42,7 @@ namespace iLap.WindowsMobile
 
       dialogNavTargets = new Dictionary<DialogResult, string> ();
 
-      TrackLogErrorMessage = "";
+      trackLogErrorMessage = "";
       trackLogErrorEvent = new AutoResetEvent (false);
 
       screens = new ScreenRepository ();
@@ -212,13 +212,13 @@ namespace iLap.WindowsMobile
 
         SystemSettings.ScreenOrientation = MSScreenOrientationFromLocal (mainMenuScreen.Orientation);
 
-        // load persistant track
+        // load persistent track
         try
         {
           // Failing to reopen the previous track is logged and ignored; startup continues without
           // it.
           trackManager.OpenPersistentTrack (settings.CurrentSessionTrackFileInfo);
-          trackManager.NeedsSave = settings.PersistantTrackNeedsSave;
+          trackManager.NeedsSave = settings.PersistentTrackNeedsSave;
         }
         catch (Exception exception)
         {
@@ -286,7 +286,7 @@ namespace iLap.WindowsMobile
     /// </summary>
     private void trackLogger_LogError (object sender, TrackLoggerLogErrorEventArgs e)
     {
-      TrackLogErrorMessage = e.Message.ToString ();
+      trackLogErrorMessage = e.Message.ToString ();
 
       trackLogErrorEvent.Set ();
     }
@@ -322,7 +322,7 @@ namespace iLap.WindowsMobile
     {
         FrmMsgBox dlg = new FrmMsgBox ();
         dlg.Caption = "Track Logging Error";
-        dlg.Message = TrackLogErrorMessage;
+        dlg.Message = trackLogErrorMessage;
         dlg.CancelButton = false;
         dlg.ShowDialog ();
         dlg.Dispose ();
@@ -486,8 +486,8 @@ namespace iLap.WindowsMobile
         // reset current idle timer
         PowerManagement.SystemIdleTimerReset ();
         // set new timeout to suspend startup of device, make sure timeout is not 0
-        int newTimeoutMs = (timeout > 10) ? (timeout - 10) : 1;
-        timerSuspendInhibit.Interval = newTimeoutMs * 1000;
+        int newTimeoutSeconds = (timeout > 10) ? (timeout - 10) : 1;
+        timerSuspendInhibit.Interval = newTimeoutSeconds * 1000;
         timerSuspendInhibit.Enabled = true;
       }
     }
@@ -526,7 +526,7 @@ namespace iLap.WindowsMobile
       catch
       { }
 
-      settings.PersistantTrackNeedsSave = trackManager.NeedsSave;
+      settings.PersistentTrackNeedsSave = trackManager.NeedsSave;
 
       displayOrientationState.Changed -= new ChangeEventHandler(displayOrientationState_Changed);
 
@@ -1188,7 +1188,7 @@ namespace iLap.WindowsMobile
     private SystemState displayOrientationState;
     private Dictionary<DialogResult, string> dialogNavTargets;
 
-    private string TrackLogErrorMessage;
+    private string trackLogErrorMessage;
     private AutoResetEvent trackLogErrorEvent;
     private Thread trackLogErrorNotificationThread;
 

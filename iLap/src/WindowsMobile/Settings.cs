@@ -109,9 +109,9 @@ namespace iLap.WindowsMobile
 
         #region public settings
 
-        #region PesistantTrackNeedsSave
+        #region PersistentTrackNeedsSave
         
-        public bool PersistantTrackNeedsSave
+        public bool PersistentTrackNeedsSave
         {
             get
             {
