@@ -40,12 +40,12 @@ namespace Cydania.UnitConverter.Metrical
         /// </summary>
         public IMeasurementUnit[] GetUnitsOfType(UnitTypes unitType)
         {
-            List<IMeasurementUnit> tmp = new List<IMeasurementUnit>();
+            List<IMeasurementUnit> unitsOfType = new List<IMeasurementUnit>();
             foreach (IMeasurementUnit u in units.Values)
             {
-                if (u.UnitType == unitType) { tmp.Add(u); }
+                if (u.UnitType == unitType) { unitsOfType.Add(u); }
             }
-            return tmp.ToArray();
+            return unitsOfType.ToArray();
         }
 
         #endregion
