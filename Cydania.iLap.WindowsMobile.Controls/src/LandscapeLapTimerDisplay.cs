@@ -125,7 +125,7 @@ namespace Cydania.iLap.WindowsMobile.Controls
                 int seconds = Math.Abs(t.Seconds);
                 int minutes = Math.Abs(t.Minutes);
                 // Math.Round rounds half to even, so 5 ms gives 0 and 15 ms gives 2.
-                int hundredths = Math.Abs((int)Math.Round(((double)t.Milliseconds) / 10.0d));
+                int hundredths = Math.Abs((int)Math.Round(t.Milliseconds / 10.0d));
 
                 // Rounding can reach 100 hundredths. Example: 1:59.996 gives 996 ms, which rounds
                 // to 100, so this shows 2:00.00 rather than 1:59.100.
